@@ -1,0 +1,79 @@
+using System;
+using System.Xml;
+
+namespace Cynovan.Mbus
+{
+	// Record type 0x04 is used for Error flags which is an unsigned integer.
+	// The number of bytes is determined by the value in the data information
+	// field, see table A.9 for the Data Information.
+	// It is used by a number of Manufacturer Specific application errors.
+	// If it is used in manufacturer specific encoded records the Manufacturer
+	// must state what each bit represents.[MBUS]
+	class MbusRecordErrorFlags : MbusRecord
+	{
+		#region Construction
+
+		public MbusRecordErrorFlags(byte[] dib,
+			                        byte[] vib,
+			                        byte[] vifStr,
+			                        byte[] lvar,
+			                        byte[] data,
+			                        MbusRecordCoding coding,
+			                        string name,
+			                        double multiplier,
+			                        string physicalUnit,
+			                        int block,
+			                        MbusRecordOrigins origin)
+			: base(dib,
+			       vib,
+			       vifStr,
+			       lvar,
+			       data,
+			       coding,
+			       name,
+			       multiplier,
+			       physicalUnit,
+			       block,
+			       origin)
+		{
+		}
+
+		#endregion Construction
+
+		internal override void Decode()
+		{
+			base.Decode();
+		}
+
+		internal override XmlElement SaveToXml(XmlElement parent)
+		{
+			XmlElement element = base.SaveToXml(parent);
+			// Bits 0 to 3 are named flags, and bits 4 to 7 hold a 4-bit signal level. Higher bytes
+			// are listed bit by bit straight from the data.
+			long ln = Convert.ToInt64(this.AsFloat);
+			XmlElement value = (XmlElement)element.SelectSingleNode("Value");
+			int length = Data.Length * 2;
+			// The hex string is padded to two digits per data byte. For 2 bytes the format is
+			// "X4".
+			value.SetAttribute("HexValue", ln.ToString("X" + length.ToString()));
+			value.SetAttribute("BinValue", Convert.ToString(ln, 2).PadLeft(8 * Data.Length, '0'));
+			value.SetAttribute("Tamper", (ln & 1).ToString());
+			value.SetAttribute("BatteryLow", ((ln>>1) & 1).ToString());
+			value.SetAttribute("ExternalAlarm", ((ln>>2) & 1).ToString());
+			value.SetAttribute("BatteryCut", ((ln>>3) & 1).ToString());
+			int i = (int)((ln>>4) & 15);
+			// Levels 1 to 13 map to -100 to 20 in steps of 10. For example, 11 gives 0. Levels 0,
+			// 14 and 15 add no Rssi attribute.
+			if (i >= 1 && i <= 13)
+				value.SetAttribute("Rssi", ((i - 11) * 10).ToString());
+			for (int j=4; j<=7; ++j)
+				value.SetAttribute("Bit" + j.ToString(), ((ln>>j) & 1).ToString());
+			// This starts at the second byte, because the bits of the first byte are already
+			// written above.
+			for (int j=1; j<Data.Length; ++j)
+				for (int k=0; k<=7; ++k)
+					value.SetAttribute("Bit" + (j * 8 + k).ToString(), ((Data[j]>>k) & 1).ToString());
+			return element;
+		}
+	}
+}
