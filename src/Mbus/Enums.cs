@@ -113,6 +113,14 @@ namespace Cynovan.Mbus
     }
 
     /// <summary>
+    /// Device type codes of the secondary address; the names are those of MbusRecordDeviceType.
+    /// </summary>
+    internal enum MbusDeviceType : byte
+    {
+        HeatCostAllocator = 8,
+    }
+
+    /// <summary>
     /// Although marked as flags, each format is a separate bit, and a parsed frame normally has
     /// only one of them set.
     /// </summary>

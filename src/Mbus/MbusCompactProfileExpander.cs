@@ -62,7 +62,7 @@ namespace Cynovan.Mbus
     protected virtual MbusRecord ExpandValue(uint index)
     {
       // Only absolute values are decoded; any increment mode stops the whole expansion.
-      if (_compact.IncrementMode != CompactProfileIncrementMode.None)
+      if (_compact.IncrementMode != CompactProfileIncrementMode.Absolute)
         throw new NotImplementedException("The compact profile increment modes are not yet implemented.");
       ulong storage = _compact.Storage + index + 1;
       if (_baseValue == null)

@@ -572,7 +572,7 @@ namespace Cynovan.Mbus
 				}
 			}
 			// Clearing the hundred-year field leaves the century to the 2000 pivot, so only years
-			// 2000 to 2099 survive a round trip. Encode is not called here.
+			// 2000 to 2099 survive a round trip. Encode writes the fields back into the data.
 			set
 			{
 				_hundredYear = 0;
@@ -582,6 +582,7 @@ namespace Cynovan.Mbus
 				_hour = (byte)value.Hour;
 				_minute = (byte)value.Minute;
 				_second = (byte)value.Second;
+				Encode();
 			}
 		}
 	}

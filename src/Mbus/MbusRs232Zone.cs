@@ -71,11 +71,11 @@ namespace Cynovan.Mbus
 		protected virtual uint NoRetryPeriod(MbusDataLinkParam access, MbusFrameFormat expectedFrames)
 		{
 			ushort expectedByteCount = 0;
-			if ((expectedFrames & MbusFrameFormat.Short) != 0) expectedByteCount = 1;
-			if ((expectedFrames & MbusFrameFormat.Control) != 0) expectedByteCount = 5;
+			if ((expectedFrames & MbusFrameFormat.Ack) != 0) expectedByteCount = 1;
+			if ((expectedFrames & MbusFrameFormat.Fixed) != 0) expectedByteCount = 5;
 			// Flags are checked from short to long, so when several are set the longest frame
 			// decides the period.
-			if ((expectedFrames & MbusFrameFormat.Long) != 0) expectedByteCount = 255 + 6;
+			if ((expectedFrames & MbusFrameFormat.Variable) != 0) expectedByteCount = 255 + 6;
 			return MaxAnswerTime(access) + MaxFrameGap(access) + ByteDuration(access, expectedByteCount);
 		}
 

@@ -45,7 +45,7 @@ namespace Cynovan.Obmetra.Agent {
 
 		#region Validation event handlers
 		private void _radioAddress_Validating(object sender, CancelEventArgs e) {
-			Validate.WarnIfOutOfRange(_radioAddress, 0d, 99999999d, _radioAddressLabel.Text, false, e);
+			Cynovan.Utils.Gui.Validate.WarnIfOutOfRange(_radioAddress, 0d, 99999999d, _radioAddressLabel.Text, false, e);
 		}
 		#endregion
 

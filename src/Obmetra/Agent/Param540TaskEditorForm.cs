@@ -64,19 +64,19 @@ namespace Cynovan.Obmetra.Agent
         /// </summary>
         private void _initialValue_Validating(object sender, System.ComponentModel.CancelEventArgs e)
         {
-            Validate.WarnIfOutOfRange((TextBox)sender, 0, 999999999, _initialValue1Label.Text, true, e);
+            Cynovan.Utils.Gui.Validate.WarnIfOutOfRange((TextBox)sender, 0, 999999999, _initialValue1Label.Text, true, e);
         }
 
 
         private void _pulseFactor_Validating(object sender, System.ComponentModel.CancelEventArgs e)
         {
-            Validate.WarnIfOutOfRange((TextBox)sender, 0.000001, 1000, _pulseFactor1Label.Text, true, e);
+            Cynovan.Utils.Gui.Validate.WarnIfOutOfRange((TextBox)sender, 0.000001, 1000, _pulseFactor1Label.Text, true, e);
         }
 
 
         private void _radioAddress_Validating(object sender, System.ComponentModel.CancelEventArgs e)
         {
-            Validate.WarnIfOutOfRange(_radioAddress, 0, 99999999, _radioAddressLabel.Text, false, e);
+            Cynovan.Utils.Gui.Validate.WarnIfOutOfRange(_radioAddress, 0, 99999999, _radioAddressLabel.Text, false, e);
         }
 
 
@@ -192,13 +192,13 @@ namespace Cynovan.Obmetra.Agent
                         if (string.IsNullOrEmpty(_pulseFactor[i].Text) && !string.IsNullOrEmpty(_initialValue[i].Text))
                         {
                             e.Cancel = true;
-                            Validate.WarnUserAboutControl(string.Format(Resources.ErrorDependentValueRequired, _pulseFactor1Label.Text, _initialValue1Label.Text), _pulseFactor[i]);
+                            Cynovan.Utils.Gui.Validate.WarnUserAboutControl(string.Format(Resources.ErrorDependentValueRequired, _pulseFactor1Label.Text, _initialValue1Label.Text), _pulseFactor[i]);
                             return;
                         }
                         if (string.IsNullOrEmpty(_initialValue[i].Text) && !string.IsNullOrEmpty(_pulseFactor[i].Text))
                         {
                             e.Cancel = true;
-                            Validate.WarnUserAboutControl(string.Format(Resources.ErrorDependentValueRequired, _initialValue1Label.Text, _pulseFactor1Label.Text), _initialValue[i]);
+                            Cynovan.Utils.Gui.Validate.WarnUserAboutControl(string.Format(Resources.ErrorDependentValueRequired, _initialValue1Label.Text, _pulseFactor1Label.Text), _initialValue[i]);
                             return;
                         }
                     }

@@ -228,7 +228,7 @@ namespace Cynovan.Obmetra.Agent
 			TextBox t = sender as TextBox;
 			// The upper limit is resolution × 99999999; for 0.01 m³ that is 999999.99. When no
 			// unit is chosen, the range check is told to pass the empty field.
-			Validate.WarnIfOutOfRange(t, 0, InitialValueResolution[_unit1.SelectedIndex]*99999999, _initialValue1Label.Text, _unit1.SelectedIndex == 0, e);
+			Cynovan.Utils.Gui.Validate.WarnIfOutOfRange(t, 0, InitialValueResolution[_unit1.SelectedIndex]*99999999, _initialValue1Label.Text, _unit1.SelectedIndex == 0, e);
 			if ((!e.Cancel) && (_unit1.SelectedIndex != 0))
 			{
 				double d = Double.Parse(t.Text);
@@ -241,7 +241,7 @@ namespace Cynovan.Obmetra.Agent
 
 		private void _initialValue2_Validating(object sender, CancelEventArgs e)
 		{
-			Validate.WarnIfOutOfRange(_initialValue2, 0, InitialValueResolution[_unit2.SelectedIndex]*99999999, _initialValue2Label.Text, _unit2.SelectedIndex == 0, e);
+			Cynovan.Utils.Gui.Validate.WarnIfOutOfRange(_initialValue2, 0, InitialValueResolution[_unit2.SelectedIndex]*99999999, _initialValue2Label.Text, _unit2.SelectedIndex == 0, e);
 			if ((!e.Cancel) && (_unit2.SelectedIndex != 0))
 			{
 				double d = Double.Parse(_initialValue2.Text);
@@ -252,14 +252,14 @@ namespace Cynovan.Obmetra.Agent
 
 		private void _password_Validating(object sender, CancelEventArgs e)
 		{
-			Validate.WarnIfOutOfRange(_password, 0, 99999999, _passwordLabel.Text, false, e);
+			Cynovan.Utils.Gui.Validate.WarnIfOutOfRange(_password, 0, 99999999, _passwordLabel.Text, false, e);
 		}
 
 		private void _pulseFactor1_Validating(object sender, CancelEventArgs e)
 		{
 			// The allowed range is one resolution step up to 9999 steps. For resolution 0.001 that
 			// is 0.001 to 9.999. The value is reformatted but not rounded.
-			Validate.WarnIfOutOfRange(_pulseFactor1, PulseFactorResolution[_unit1.SelectedIndex], PulseFactorResolution[_unit1.SelectedIndex]*9999, _pulseFactor1Label.Text, _unit1.SelectedIndex == 0, e);
+			Cynovan.Utils.Gui.Validate.WarnIfOutOfRange(_pulseFactor1, PulseFactorResolution[_unit1.SelectedIndex], PulseFactorResolution[_unit1.SelectedIndex]*9999, _pulseFactor1Label.Text, _unit1.SelectedIndex == 0, e);
 			if ((!e.Cancel) && (_unit1.SelectedIndex != 0))
 			{
 				double d = Double.Parse(_pulseFactor1.Text);
@@ -269,7 +269,7 @@ namespace Cynovan.Obmetra.Agent
 
 		private void _pulseFactor2_Validating(object sender, CancelEventArgs e)
 		{
-			Validate.WarnIfOutOfRange(_pulseFactor2, PulseFactorResolution[_unit2.SelectedIndex], PulseFactorResolution[_unit2.SelectedIndex]*9999, _pulseFactor2Label.Text, _unit2.SelectedIndex == 0, e);
+			Cynovan.Utils.Gui.Validate.WarnIfOutOfRange(_pulseFactor2, PulseFactorResolution[_unit2.SelectedIndex], PulseFactorResolution[_unit2.SelectedIndex]*9999, _pulseFactor2Label.Text, _unit2.SelectedIndex == 0, e);
 			if ((!e.Cancel) && (_unit2.SelectedIndex != 0))
 			{
 				double d = Double.Parse(_pulseFactor2.Text);
@@ -279,7 +279,7 @@ namespace Cynovan.Obmetra.Agent
 
 		private void _radioAddress_Validating(object sender, CancelEventArgs e)
 		{
-			Validate.WarnIfOutOfRange(_radioAddress, 0, 99999999, _radioAddressLabel.Text, false, e);
+			Cynovan.Utils.Gui.Validate.WarnIfOutOfRange(_radioAddress, 0, 99999999, _radioAddressLabel.Text, false, e);
 		}
 
 		private void _setDay_KeyPress(object sender, KeyPressEventArgs e)
@@ -289,7 +289,7 @@ namespace Cynovan.Obmetra.Agent
 
 		private void _setDay_Validating(object sender, CancelEventArgs e)
 		{
-			Validate.WarnIfInvalidMonthDay(_setDay, _setDayLabel.Text, true, e);
+			Cynovan.Utils.Gui.Validate.WarnIfInvalidMonthDay(_setDay, _setDayLabel.Text, true, e);
 		}
 
 		/// <summary>
@@ -460,7 +460,7 @@ namespace Cynovan.Obmetra.Agent
 			{
 				// The new password is checked only when a change was asked for. It has the same
 				// 8-digit range as the current password.
-				Validate.WarnIfOutOfRange(_newPassword, 0, 99999999, _changePassword.Text, false, e);
+				Cynovan.Utils.Gui.Validate.WarnIfOutOfRange(_newPassword, 0, 99999999, _changePassword.Text, false, e);
 			}
 		}
 

@@ -3,7 +3,6 @@ using System.Xml;
 using Cynovan.Mbus;
 using Cynovan.Obmetra.Properties;
 using Cynovan.Utils;
-using Cynovan.Utils.XmlServices;
 
 namespace Cynovan.Obmetra.Agent
 {

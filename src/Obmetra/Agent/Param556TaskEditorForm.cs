@@ -190,19 +190,19 @@ namespace Cynovan.Obmetra.Agent {
 
 
 		private void _kcFactor_Validating(object sender, System.ComponentModel.CancelEventArgs e) {
-			Validate.WarnIfOutOfRange(_kcFactor, 0.1, 10, _kcFactorLabel.Text, false, e);
+			Cynovan.Utils.Gui.Validate.WarnIfOutOfRange(_kcFactor, 0.1, 10, _kcFactorLabel.Text, false, e);
 		}
 
 
 		private void _kqFactor_Validating(object sender, System.ComponentModel.CancelEventArgs e) {
-			Validate.WarnIfOutOfRange(_kqFactor, 0.001, 100, _kqFactorLabel.Text, false, e);
+			Cynovan.Utils.Gui.Validate.WarnIfOutOfRange(_kqFactor, 0.001, 100, _kqFactorLabel.Text, false, e);
 		}
 
 
 		private void _radioAddress_Validating(object sender, System.ComponentModel.CancelEventArgs e) {
 			// Upper bound 99999999 keeps the address within 8 digits for the "D8" format used in
 			// SaveTaskInfo.
-			Validate.WarnIfOutOfRange(_radioAddress, 0, 99999999, _radioAddressLabel.Text, false, e);
+			Cynovan.Utils.Gui.Validate.WarnIfOutOfRange(_radioAddress, 0, 99999999, _radioAddressLabel.Text, false, e);
 		}
 
 

@@ -4,7 +4,6 @@ using System.IO.Ports;
 using System.Windows.Forms;
 using Cynovan.Mbus;
 using Cynovan.Utils;
-using Cynovan.Obmetra.Hardware;
 using Cynovan.Obmetra.Properties;
 
 namespace Cynovan.Obmetra.Agent

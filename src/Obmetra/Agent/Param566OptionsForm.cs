@@ -4,7 +4,6 @@ using System.Windows.Forms;
 using Cynovan.Obmetra.Properties;
 using Cynovan.Utils;
 using Cynovan.Utils.Gui;
-using MSXML2;
 
 namespace Cynovan.Obmetra.Agent
 {
@@ -63,7 +62,7 @@ namespace Cynovan.Obmetra.Agent
         {
             // Warns and cancels when the value lies outside 0..99999999, the range that fits in
             // four BCD bytes.
-            Cynovan.Utils.Gui.Validate.WarnIfOutOfRange((Control)sender, 0, 99999999, _defaultPasswordLabel.Text, false, e);
+            Cynovan.Utils.Gui.Validate.WarnIfOutOfRange((TextBox)sender, 0, 99999999, _defaultPasswordLabel.Text, false, e);
         }
 
 

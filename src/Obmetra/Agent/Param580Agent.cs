@@ -2,7 +2,6 @@ using System.Xml;
 
 using Cynovan.Mbus;
 using Cynovan.Utils;
-using Cynovan.Utils.Xml;
 
 namespace Cynovan.Obmetra.Agent
 {

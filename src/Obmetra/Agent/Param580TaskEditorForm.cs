@@ -6,7 +6,6 @@ using System.Xml;
 
 using Cynovan.Utils;
 using Cynovan.Utils.Gui;
-using Cynovan.Utils.Xml;
 
 namespace Cynovan.Obmetra.Agent
 {
@@ -28,7 +27,7 @@ namespace Cynovan.Obmetra.Agent
 		// do not leave the editor
 		private void _initialValue_Validating(object sender, CancelEventArgs e)
 		{
-			Validate.WarnIfOutOfRange(_initialValue, 0, 99999.999,
+			Cynovan.Utils.Gui.Validate.WarnIfOutOfRange(_initialValue, 0, 99999.999,
 				_initialValueLabel.Text, true, e);
 		}
 
@@ -36,7 +35,7 @@ namespace Cynovan.Obmetra.Agent
 		// do not leave the editor
 		private void _pulseFactor_Validating(object sender, CancelEventArgs e)
 		{
-			Validate.WarnIfOutOfRange(_pulseFactor, 0, 9.999,
+			Cynovan.Utils.Gui.Validate.WarnIfOutOfRange(_pulseFactor, 0, 9.999,
 				_pulseFactorLabel.Text, true, e);
 		}
 
@@ -44,7 +43,7 @@ namespace Cynovan.Obmetra.Agent
 		// do not leave the editor
 		private void _radioAddress_Validating(object sender, CancelEventArgs e)
 		{
-			Validate.WarnIfOutOfRange(_radioAddress, 0, 99999999,
+			Cynovan.Utils.Gui.Validate.WarnIfOutOfRange(_radioAddress, 0, 99999999,
 				_radioAddressLabel.Text, false, e);
 		}
 

@@ -1,6 +1,5 @@
 using System.Xml;
 
-using Cynovan.Utils.Xml;
 
 namespace Cynovan.Obmetra.Agent
 {

@@ -47,7 +47,7 @@ namespace Cynovan.Obmetra.Agent {
         {
             // Accepts 0 to 99999999, which is the largest number that fits the eight digits
             // written by SaveTaskInfo.
-            Validate.WarnIfOutOfRange(_radioAddress, 0, 99999999, _radioAddressLabel.Text, false, e);
+            Cynovan.Utils.Gui.Validate.WarnIfOutOfRange(_radioAddress, 0, 99999999, _radioAddressLabel.Text, false, e);
         }
 
 

@@ -25,7 +25,7 @@ namespace Cynovan.Obmetra.Agent {
 			InitializeComponent();
 		}
 		private void _radioAddress_Validating(object sender, CancelEventArgs e) {
-			Validate.WarnIfOutOfRange(_radioAddress, 0, 99999999, _radioAddressLabel.Text, false, e);
+			Cynovan.Utils.Gui.Validate.WarnIfOutOfRange(_radioAddress, 0, 99999999, _radioAddressLabel.Text, false, e);
 		}
 		public int EditTask(string formTitle, XmlElement task, bool askNumberOfDevices) {
 			_askNumberOfDevices = askNumberOfDevices;

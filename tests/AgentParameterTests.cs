@@ -1,0 +1,42 @@
+using System.Xml;
+using Cynovan.Obmetra.Agent;
+using Xunit;
+
+namespace F_Tool__DE.Tests
+{
+    public class AgentParameterTests
+    {
+        private static AgentParameter NewParam()
+        {
+            var doc = new XmlDocument();
+            doc.LoadXml("<Param/>");
+            return new AgentParameter(doc.DocumentElement);
+        }
+
+        [Fact]
+        public void NumberIsStoredInvariantAndReadBack()
+        {
+            AgentParameter param = NewParam();
+            param.SetDouble("InitialValue", "12.5", "F3");
+            Assert.Equal("12.500", param.Element.SelectSingleNode("InitialValue").InnerText);
+            double value;
+            Assert.True(param.TryGetDouble("InitialValue", out value));
+            Assert.Equal(12.5, value);
+
+            param.SetDouble("InitialValue", "twelve", "F3");
+            Assert.Null(param.Element.SelectSingleNode("InitialValue"));
+        }
+
+        [Fact]
+        public void MonthDayIsTypedDayFirstAndStoredInYear2000()
+        {
+            AgentParameter param = NewParam();
+            param.SetMonthDay("SetDay", "5.3");
+            Assert.Equal("2000-03-05", param.Element.SelectSingleNode("SetDay").InnerText);
+            Assert.Equal("05.03", param.GetMonthDay("SetDay"));
+
+            param.SetMonthDay("SetDay", "32.1");
+            Assert.Equal(string.Empty, param.GetMonthDay("SetDay"));
+        }
+    }
+}
