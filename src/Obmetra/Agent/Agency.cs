@@ -31,6 +31,7 @@ namespace Cynovan.Obmetra.Agent {
             _agentList.Add(new Read566Agent());
             _agentList.Add(new Read580Agent());
             _agentList.Add(new Read581Agent());
+            _agentList.Add(new Read590Agent());
             _agentList.Add(new Read739Agent());
             _agentList.Add(new Param502Agent());
             _agentList.Add(new Param540Agent());
@@ -39,6 +40,7 @@ namespace Cynovan.Obmetra.Agent {
             _agentList.Add(new Param566Agent());
             _agentList.Add(new Param580Agent());
             _agentList.Add(new Param581Agent());
+            _agentList.Add(new Param590Agent());
         }
 
         /// <summary>Fills the specified ListBox control with the contents of the 

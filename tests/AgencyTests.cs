@@ -1,0 +1,70 @@
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using System.Xml;
+using Cynovan.Obmetra;
+using Cynovan.Obmetra.Agent;
+using Cynovan.Utils;
+using Xunit;
+
+namespace F_Tool__DE.Tests
+{
+    public class AgencyTests
+    {
+        private static XmlElement Template(Agent agent)
+        {
+            var doc = new XmlDocument();
+            doc.AppendChild(doc.ImportNode(Settings.GetNode("/Settings/Agents/Agent[@Name='" + agent.Name + "']/Template/Task"), true));
+            return doc.DocumentElement;
+        }
+
+        private static Agent[] Agents()
+        {
+            var list = new ListBox();
+            Agency.FillListBox(list);
+            return list.Items.Cast<Agent>().ToArray();
+        }
+
+        [Fact]
+        public void StartListsTheNineteenAgentsByCaption()
+        {
+            Agent[] agents = Agents();
+            Assert.Equal(19, agents.Length);
+            Assert.Equal("502 auslesen", agents[0].ToString());
+            Assert.Contains(agents, a => a.Name == "http://www.cynovan.com/Son590-read");
+            Assert.Equal("http://www.cynovan.com/Son590-param", agents[18].Name);
+            Assert.All(agents, a => Assert.False(string.IsNullOrEmpty(a.Caption)));
+        }
+
+        [Fact]
+        public void WarningRuleAddsItsCaptionOnlyWhenItMatches()
+        {
+            XmlElement task = Template(Agents()[0]);
+            ExtraXml.GetElementOrCreate((XmlElement)task.SelectSingleNode("Data"), "RadioDebug").InnerText = "0";
+            Agency.ApplyWarningRules(task);
+            Assert.Null(task.SelectSingleNode("Warnings"));
+
+            task.SelectSingleNode("Data/RadioDebug").InnerText = "18";
+            Agency.ApplyWarningRules(task);
+            Assert.Equal("Die Funkdiagnose meldet eine Störung", task.SelectSingleNode("Warnings/Warning[@Code='RadioDebug']/Caption").InnerText);
+            Assert.Single(task.SelectNodes("Warnings/Warning"));
+        }
+
+        [Fact]
+        public void EachTemplateShowsThroughItsAgentsView()
+        {
+            foreach (Agent agent in Agents())
+            {
+                string kind = agent.Name.Substring(agent.Name.LastIndexOf('/') + 4);
+                string resource = (kind.EndsWith("-read") ? "Read" : "Param") + kind.Substring(0, 3) + "Xsl";
+                string view = (string)typeof(Cynovan.Obmetra.Properties.Resources)
+                    .GetProperty(resource, BindingFlags.Static | BindingFlags.NonPublic).GetValue(null);
+                view = view.Replace(Agency.DefaultPathForXsl, Agency.CurrentPathForXsl);
+
+                string html = ExtraXml.XslTransformation(Template(agent).OuterXml, view);
+
+                Assert.Contains("<h3>" + agent.Caption + "</h3>", html);
+            }
+        }
+    }
+}
