@@ -222,7 +222,7 @@ namespace Cynovan.Mbus {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to VIF &apos;{0}&apos; is not a transmitted VIF.\n.
+        ///   Looks up the primary VIF table with its FB and FD extensions, one code per line.
         /// </summary>
         internal static string VifBaseDefault {
             get {
@@ -231,7 +231,7 @@ namespace Cynovan.Mbus {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to VIF &apos;{0}&apos; is not a combinable code.\n.
+        ///   Looks up the table of combinable VIFE codes, one code per line.
         /// </summary>
         internal static string VifCombinableDefault {
             get {
