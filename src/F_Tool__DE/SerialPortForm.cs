@@ -42,7 +42,7 @@ namespace Tool636
 			this._portNameLabel.Name = "_portNameLabel";
 			this._portNameLabel.Size = new System.Drawing.Size(130, 20);
 			this._portNameLabel.TabIndex = 0;
-			this._portNameLabel.Text = "Serielle Schnittstelle:";
+			this._portNameLabel.Text = "Serielle Schnittstelle";
 			this._portName.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDown;
 			this._portName.Location = new System.Drawing.Point(148, 12);
 			this._portName.Name = "_portName";

@@ -952,6 +952,8 @@ namespace Cynovan.Obmetra.Agent
             resources.ApplyResources(this._password, "_password");
             this._password.ContextMenu = this._textBoxMenu;
             this._password.Name = "_password";
+            this._password.KeyPress += new System.Windows.Forms.KeyPressEventHandler(this.UnsignedInteger_KeyPress);
+            this._password.Validating += new System.ComponentModel.CancelEventHandler(this._password_Validating);
             // 
             // _textBoxMenu
             // 
@@ -961,32 +963,38 @@ namespace Cynovan.Obmetra.Agent
             this._pasteMenuItem,
             this._clearMenuItem,
             this._selectAllMenuItem});
+            this._textBoxMenu.Popup += new System.EventHandler(this._textBoxMenu_Popup);
             resources.ApplyResources(this._textBoxMenu, "_textBoxMenu");
             // 
             // _cutMenuItem
             // 
             resources.ApplyResources(this._cutMenuItem, "_cutMenuItem");
             this._cutMenuItem.Index = 0;
+            this._cutMenuItem.Click += new System.EventHandler(this._cutMenuItem_Click);
             // 
             // _copyMenuItem
             // 
             resources.ApplyResources(this._copyMenuItem, "_copyMenuItem");
             this._copyMenuItem.Index = 1;
+            this._copyMenuItem.Click += new System.EventHandler(this._copyMenuItem_Click);
             // 
             // _pasteMenuItem
             // 
             resources.ApplyResources(this._pasteMenuItem, "_pasteMenuItem");
             this._pasteMenuItem.Index = 2;
+            this._pasteMenuItem.Click += new System.EventHandler(this._pasteMenuItem_Click);
             // 
             // _clearMenuItem
             // 
             resources.ApplyResources(this._clearMenuItem, "_clearMenuItem");
             this._clearMenuItem.Index = 3;
+            this._clearMenuItem.Click += new System.EventHandler(this._clearMenuItem_Click);
             // 
             // _selectAllMenuItem
             // 
             resources.ApplyResources(this._selectAllMenuItem, "_selectAllMenuItem");
             this._selectAllMenuItem.Index = 4;
+            this._selectAllMenuItem.Click += new System.EventHandler(this._selectAllMenuItem_Click);
             // 
             // _passwordLabel
             // 
@@ -1018,6 +1026,8 @@ namespace Cynovan.Obmetra.Agent
             resources.ApplyResources(this._radioAddress, "_radioAddress");
             this._radioAddress.ContextMenu = this._textBoxMenu;
             this._radioAddress.Name = "_radioAddress";
+            this._radioAddress.KeyPress += new System.Windows.Forms.KeyPressEventHandler(this._radioAddress_KeyPress);
+            this._radioAddress.Validating += new System.ComponentModel.CancelEventHandler(this._radioAddress_Validating);
             // 
             // _radioAddressLabel
             // 
@@ -1062,6 +1072,7 @@ namespace Cynovan.Obmetra.Agent
             resources.GetString("_displayScale.Items1"),
             resources.GetString("_displayScale.Items2")});
             this._displayScale.Name = "_displayScale";
+            this._displayScale.SelectedIndexChanged += new System.EventHandler(this._displayScale_SelectedIndexChanged);
             // 
             // _displayScaleLabel
             // 
@@ -1088,12 +1099,16 @@ namespace Cynovan.Obmetra.Agent
             resources.ApplyResources(this._kqFactor, "_kqFactor");
             this._kqFactor.ContextMenu = this._textBoxMenu;
             this._kqFactor.Name = "_kqFactor";
+            this._kqFactor.KeyPress += new System.Windows.Forms.KeyPressEventHandler(this.UnsignedDecimal_KeyPress);
+            this._kqFactor.Validating += new System.ComponentModel.CancelEventHandler(this._kqFactor_Validating);
             // 
             // _kcFactor
             // 
             resources.ApplyResources(this._kcFactor, "_kcFactor");
             this._kcFactor.ContextMenu = this._textBoxMenu;
             this._kcFactor.Name = "_kcFactor";
+            this._kcFactor.KeyPress += new System.Windows.Forms.KeyPressEventHandler(this.UnsignedDecimal_KeyPress);
+            this._kcFactor.Validating += new System.ComponentModel.CancelEventHandler(this._kcFactor_Validating);
             // 
             // _basic2Tab
             // 
@@ -1138,6 +1153,9 @@ namespace Cynovan.Obmetra.Agent
             resources.ApplyResources(this._setDay, "_setDay");
             this._setDay.ContextMenu = this._textBoxMenu;
             this._setDay.Name = "_setDay";
+            this._setDay.KeyPress += new System.Windows.Forms.KeyPressEventHandler(this.Date_KeyPress);
+            this._setDay.GotFocus += new System.EventHandler(this._setDay_GotFocus);
+            this._setDay.Validating += new System.ComponentModel.CancelEventHandler(this._setDay_Validating);
             // 
             // _zeroingMode
             // 
@@ -1207,6 +1225,8 @@ namespace Cynovan.Obmetra.Agent
             resources.ApplyResources(this._winterStart, "_winterStart");
             this._winterStart.ContextMenu = this._textBoxMenu;
             this._winterStart.Name = "_winterStart";
+            this._winterStart.KeyPress += new System.Windows.Forms.KeyPressEventHandler(this.Date_KeyPress);
+            this._winterStart.Validating += new System.ComponentModel.CancelEventHandler(this._winterStart_Validating);
             // 
             // _winterStartLabel
             // 
@@ -1223,6 +1243,8 @@ namespace Cynovan.Obmetra.Agent
             resources.ApplyResources(this._summerStart, "_summerStart");
             this._summerStart.ContextMenu = this._textBoxMenu;
             this._summerStart.Name = "_summerStart";
+            this._summerStart.KeyPress += new System.Windows.Forms.KeyPressEventHandler(this.Date_KeyPress);
+            this._summerStart.Validating += new System.ComponentModel.CancelEventHandler(this._summerStart_Validating);
             // 
             // _summerStartLabel
             // 
@@ -1238,6 +1260,7 @@ namespace Cynovan.Obmetra.Agent
             resources.GetString("_summerPeriod.Items1"),
             resources.GetString("_summerPeriod.Items2")});
             this._summerPeriod.Name = "_summerPeriod";
+            this._summerPeriod.SelectedIndexChanged += new System.EventHandler(this._summerPeriod_SelectedIndexChanged);
             // 
             // _summerPeriodLabel
             // 
@@ -1291,6 +1314,7 @@ namespace Cynovan.Obmetra.Agent
             resources.GetString("_startCountingDate.Items1"),
             resources.GetString("_startCountingDate.Items2")});
             this._startCountingDate.Name = "_startCountingDate";
+            this._startCountingDate.SelectedIndexChanged += new System.EventHandler(this._startCountingDate_SelectedIndexChanged);
             // 
             // _startCountingDateLabel
             // 
@@ -1302,11 +1326,13 @@ namespace Cynovan.Obmetra.Agent
             resources.ApplyResources(this._newPassword, "_newPassword");
             this._newPassword.ContextMenu = this._textBoxMenu;
             this._newPassword.Name = "_newPassword";
+            this._newPassword.KeyPress += new System.Windows.Forms.KeyPressEventHandler(this.UnsignedInteger_KeyPress);
             // 
             // _changePassword
             // 
             resources.ApplyResources(this._changePassword, "_changePassword");
             this._changePassword.Name = "_changePassword";
+            this._changePassword.CheckStateChanged += new System.EventHandler(this._changePassword_CheckStateChanged);
             // 
             // _costPerUnitLabel
             // 
@@ -1318,6 +1344,8 @@ namespace Cynovan.Obmetra.Agent
             resources.ApplyResources(this._costPerUnit, "_costPerUnit");
             this._costPerUnit.ContextMenu = this._textBoxMenu;
             this._costPerUnit.Name = "_costPerUnit";
+            this._costPerUnit.KeyPress += new System.Windows.Forms.KeyPressEventHandler(this.UnsignedDecimal_KeyPress);
+            this._costPerUnit.Validating += new System.ComponentModel.CancelEventHandler(this._costPerUnit_Validating);
             // 
             // _displayCost
             // 
@@ -1328,6 +1356,7 @@ namespace Cynovan.Obmetra.Agent
             resources.GetString("_displayCost.Items1"),
             resources.GetString("_displayCost.Items2")});
             this._displayCost.Name = "_displayCost";
+            this._displayCost.SelectedIndexChanged += new System.EventHandler(this._displayCost_SelectedIndexChanged);
             // 
             // _displayCostLabel
             // 
@@ -1362,12 +1391,15 @@ namespace Cynovan.Obmetra.Agent
             resources.GetString("_aesKeySelect.Items3"),
             resources.GetString("_aesKeySelect.Items4")});
             this._aesKeySelect.Name = "_aesKeySelect";
+            this._aesKeySelect.SelectedIndexChanged += new System.EventHandler(this._aesKeySelect_SelectedIndexChanged);
             // 
             // _aesKey
             // 
             resources.ApplyResources(this._aesKey, "_aesKey");
             this._aesKey.ContextMenu = this._textBoxMenu;
             this._aesKey.Name = "_aesKey";
+            this._aesKey.KeyPress += new System.Windows.Forms.KeyPressEventHandler(this.HexaByteArray_KeyPress);
+            this._aesKey.Validating += new System.ComponentModel.CancelEventHandler(this._aesKey_Validating);
             // 
             // _aesKeyLabel
             // 
@@ -1437,6 +1469,8 @@ namespace Cynovan.Obmetra.Agent
             this.Menu = this.mainMenu1;
             this.MinimizeBox = false;
             this.Name = "Param566TaskEditorForm";
+            this.Closing += new System.ComponentModel.CancelEventHandler(this.Param566TaskEditorForm_Closing);
+            this.Load += new System.EventHandler(this.Param566TaskEditorForm_Load);
             this.ShowInTaskbar = false;
             this._tabControl.ResumeLayout(false);
             this._deviceTab.ResumeLayout(false);
