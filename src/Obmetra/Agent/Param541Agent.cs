@@ -43,15 +43,6 @@ namespace Cynovan.Obmetra.Agent
             return deviceEntry;
         }
 
-        protected override bool IsSupportedDevice(MbusRecordList records)
-        {
-            MbusRecord manufacturer = records.Find("Manufacturer");
-            MbusRecord deviceType = records.Find("DeviceType");
-            MbusRecord version = records.Find("Version");
-            return (manufacturer != null && deviceType != null && version != null &&
-                manufacturer.AsString.Equals("SON") && deviceType.AsFloat == 0 && version.AsFloat == 10);
-        }
-
         protected override void ParametrizeDevice(XmlElement task)
         {
             AgentParameter parameters = new AgentParameter((XmlElement)task.SelectSingleNode("Param"));
@@ -119,6 +110,9 @@ namespace Cynovan.Obmetra.Agent
             Device.SendUserData(bytes);
         }
 
+        /// <summary>
+        /// The device access right level that the password gave comes first, then the status.
+        /// </summary>
         protected override TaskResult GetDeviceError(MbusRecordList records)
         {
             MbusRecord accessRight = records.Find("DeviceAccessRightLevel-0-0-0-0");
@@ -126,12 +120,7 @@ namespace Cynovan.Obmetra.Agent
             {
                 return TaskResult.BadPassword;
             }
-            MbusRecord status = records.Find("Status");
-            if (status == null || (((int)status.AsFloat & 3) == 3))
-            {
-                return TaskResult.InternalError;
-            }
-            return TaskResult.NoError;
+            return base.GetDeviceError(records);
         }
 
         /// <summary>

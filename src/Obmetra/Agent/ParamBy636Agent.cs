@@ -11,6 +11,12 @@ namespace Cynovan.Obmetra.Agent
     /// </summary>
     internal abstract class ParamBy636Agent : By636Agent
     {
+        /// <summary>
+        /// The device entry of the last support check, whose secondary address the answer must
+        /// carry.
+        /// </summary>
+        private DeviceEntry636 _checkedDeviceEntry;
+
         protected abstract void ParametrizeDevice(XmlElement task);
 
 
@@ -68,6 +74,7 @@ namespace Cynovan.Obmetra.Agent
             try {
                 DeviceEntry636 deviceEntry = LoadDeviceEntryFromXml(task);
                 AdaptDeviceEntryForCheckSupportedDevice(deviceEntry);
+                _checkedDeviceEntry = deviceEntry;
                 modem.AddDeviceEntry(deviceEntry);
                 if (modem.RadioReadProcess()) {
                     Device.ReadAndDecode(1, 6);
@@ -174,18 +181,32 @@ namespace Cynovan.Obmetra.Agent
         }
 
 
+        /// <summary>
+        /// A missing status record, or status with both low bits set (value & 3 == 3), is reported
+        /// as an internal error.
+        /// </summary>
         protected virtual TaskResult GetDeviceError(MbusRecordList records)
         {
-            // Returns InternalError unless a subclass overrides it, so a subclass without an
-            // override fails the device error step.
-            return TaskResult.InternalError;
+            MbusRecord status = records.Find("Status");
+            if (status == null || (((int)status.AsFloat & 3) == 3)) {
+                return TaskResult.InternalError;
+            }
+            return TaskResult.NoError;
         }
 
 
+        /// <summary>
+        /// The answer's header must carry the manufacturer, device type and version of the device
+        /// entry that the support check sent.
+        /// </summary>
         protected virtual bool IsSupportedDevice(MbusRecordList records)
         {
-            // Returns false unless a subclass overrides it, so every device is rejected.
-            return false;
+            MbusRecord manufacturer = records.Find("Manufacturer");
+            MbusRecord deviceType = records.Find("DeviceType");
+            MbusRecord version = records.Find("Version");
+            MbusSecondaryAddress sent = _checkedDeviceEntry.SecondaryAddress;
+            return (manufacturer != null && deviceType != null && version != null &&
+                manufacturer.AsString == sent.Manufacturer && deviceType.AsFloat == sent.DeviceType && version.AsFloat == sent.Version);
         }
     }
 }
