@@ -2,7 +2,6 @@ using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using System.Xml;
-using Cynovan.Obmetra;
 using Cynovan.Obmetra.Agent;
 using Cynovan.Utils;
 using Xunit;
@@ -13,12 +12,10 @@ namespace F_Tool__DE.Tests
     {
         private static XmlElement Template(Agent agent)
         {
-            var doc = new XmlDocument();
-            doc.AppendChild(doc.ImportNode(Settings.GetNode("/Settings/Agents/Agent[@Name='" + agent.Name + "']/Template/Task"), true));
-            return doc.DocumentElement;
+            return ModemStandIn.NewTask(agent, "00000000");
         }
 
-        private static Agent[] Agents()
+        internal static Agent[] Agents()
         {
             var list = new ListBox();
             Agency.FillListBox(list);

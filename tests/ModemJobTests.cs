@@ -1,7 +1,6 @@
 using System;
 using System.Globalization;
 using System.Linq;
-using System.Windows.Forms;
 using System.Xml;
 using Cynovan.Obmetra;
 using Cynovan.Obmetra.Agent;
@@ -15,9 +14,7 @@ namespace F_Tool__DE.Tests
     {
         private static Agent AgentNamed(string kind)
         {
-            var list = new ListBox();
-            Agency.FillListBox(list);
-            return list.Items.Cast<Agent>().Single(a => a.Name == "http://www.cynovan.com/Son" + kind);
+            return AgencyTests.Agents().Single(a => a.Name == "http://www.cynovan.com/Son" + kind);
         }
 
         private static double Number(XmlElement task, string accessKey)
