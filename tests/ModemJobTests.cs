@@ -71,8 +71,8 @@ namespace F_Tool__DE.Tests
             using (var standIn = new ModemStandIn())
             {
                 XmlElement task = NewTask(AgentNamed("580-param"), "00000580");
-                SetParam(task, "InitialValue", "12.345");
-                SetParam(task, "PulseFactor", "2.5");
+                SetParam(task, "InitialValue", "1.005");
+                SetParam(task, "PulseFactor", "1.001");
                 SetParam(task, "IdNumber", "87654321");
 
                 Assert.True(standIn.Run(AgentNamed("580-param"), task));
@@ -80,8 +80,8 @@ namespace F_Tool__DE.Tests
                 standIn.Run(AgentNamed("580-read"), read);
 
                 Assert.Equal("NoError", Result(task));
-                Assert.Equal(12.345, Number(read, "Volume-0-0-0-0"), 6);
-                Assert.Equal(0.0025, Number(read, "VolumePerInputPulse0-0-0-0-0"), 9);
+                Assert.Equal(1.005, Number(read, "Volume-0-0-0-0"), 6);
+                Assert.Equal(0.001001, Number(read, "VolumePerInputPulse0-0-0-0-0"), 9);
                 Assert.Equal("87654321", Value(read, "EnhancedIdentification-0-0-0-0"));
             }
         }

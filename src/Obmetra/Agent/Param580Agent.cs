@@ -1,3 +1,4 @@
+using System;
 using System.Xml;
 
 using Cynovan.Mbus;
@@ -90,22 +91,22 @@ namespace Cynovan.Obmetra.Agent
 
 			// initial value (m3 to l)
 			double initialValue;
-			// The value in m3 is scaled to litres and truncated, so 12.3456 m3 is sent as 12345 l
+			// The value in m3 is scaled to litres and rounded, so 12.3456 m3 is sent as 12346 l
 			// in 4 BCD bytes. That allows at most 8 digits, which matches the editor's limit of
 			// 99999.999.
 			if (parameter.TryGetDouble("InitialValue", out initialValue))
 				commands = ByteArray.Concat(commands, new byte[] { 0x0C, 0x13 },
 					MbusConverter.UInt64ToBcd(
-					(ulong)(initialValue * 1000), 4));
+					(ulong)Math.Round(initialValue * 1000), 4));
 
 			// pulse factor
 			double pulseFactor;
-			// The factor is scaled by 1000 and truncated to 2 BCD bytes, so 2.5 is sent as 2500.
+			// The factor is scaled by 1000 and rounded into 2 BCD bytes, so 2.5 is sent as 2500.
 			// That allows at most 4 digits, which matches the editor's limit of 9.999.
 			if (parameter.TryGetDouble("PulseFactor", out pulseFactor))
 				commands = ByteArray.Concat(commands, new byte[] { 0x0A, 0x90, 0x28 },
 					MbusConverter.UInt64ToBcd(
-					(ulong)(pulseFactor * 1000), 2));
+					(ulong)Math.Round(pulseFactor * 1000), 2));
 
 			// operating mode
 			uint operatingMode;
