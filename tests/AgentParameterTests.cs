@@ -1,3 +1,4 @@
+using System.Globalization;
 using System.Xml;
 using Cynovan.Obmetra.Agent;
 using Xunit;
@@ -31,11 +32,12 @@ namespace F_Tool__DE.Tests
         public void MonthDayIsTypedDayFirstAndStoredInYear2000()
         {
             AgentParameter param = NewParam();
-            param.SetMonthDay("SetDay", "5.3");
+            string separator = DateTimeFormatInfo.CurrentInfo.DateSeparator;
+            param.SetMonthDay("SetDay", "5" + separator + "3");
             Assert.Equal("2000-03-05", param.Element.SelectSingleNode("SetDay").InnerText);
-            Assert.Equal("05.03", param.GetMonthDay("SetDay"));
+            Assert.Equal("05" + separator + "03", param.GetMonthDay("SetDay"));
 
-            param.SetMonthDay("SetDay", "32.1");
+            param.SetMonthDay("SetDay", "32" + separator + "1");
             Assert.Equal(string.Empty, param.GetMonthDay("SetDay"));
         }
     }
