@@ -85,7 +85,9 @@ namespace Cynovan.Obmetra.Agent {
                 }
             }
 
-            Agent selectedAgent = new AgentSelectorForm().SelectAnAgent(smallAgentList);
+            AgentSelectorForm selector = new AgentSelectorForm();
+            Agent selectedAgent = selector.SelectAnAgent(smallAgentList);
+            selector.Dispose();
 
             if (selectedAgent != null) {
                 selectedAgent.EditOptions();
@@ -315,7 +317,9 @@ namespace Cynovan.Obmetra.Agent {
              * now, we invoke the WarningRulesForm object and let the user play around with
              * warning rules
              */
-            new WarningRulesForm().EditWarningRules(smallAgentList);
+            WarningRulesForm form = new WarningRulesForm();
+            form.EditWarningRules(smallAgentList);
+            form.Dispose();
         }
 
         internal static void Initialize() {

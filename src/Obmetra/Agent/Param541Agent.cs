@@ -192,6 +192,7 @@ namespace Cynovan.Obmetra.Agent
         {
             Param541OptionsForm form = new Param541OptionsForm();
             form.EditOptions(FormTitle, Name);
+            form.Dispose();
         }
 
         #endregion

@@ -47,6 +47,7 @@ namespace Cynovan.Obmetra.Agent
         {
             Param556OptionsForm optionsForm = new Param556OptionsForm();
             optionsForm.EditOptions(this.FormTitle, this.Name);
+            optionsForm.Dispose();
         }
 
         protected override int EditTask(XmlElement task, bool isNewTask)

@@ -324,6 +324,7 @@ namespace Cynovan.Obmetra.Agent
         {
             Param566OptionsForm form = new Param566OptionsForm();
             form.EditOptions(FormTitle, Name);
+            form.Dispose();
         }
     }
 }
