@@ -52,16 +52,34 @@ namespace F_Tool__DE.Tests
         {
             foreach (Agent agent in Agents())
             {
-                string kind = agent.Name.Substring(agent.Name.LastIndexOf('/') + 4);
-                string resource = (kind.EndsWith("-read") ? "Read" : "Param") + kind.Substring(0, 3) + "Xsl";
-                string view = (string)typeof(Cynovan.Obmetra.Properties.Resources)
-                    .GetProperty(resource, BindingFlags.Static | BindingFlags.NonPublic).GetValue(null);
-                view = view.Replace(Agency.DefaultPathForXsl, Agency.CurrentPathForXsl);
-
-                string html = ExtraXml.XslTransformation(Template(agent).OuterXml, view);
-
-                Assert.Contains("<h3>" + agent.Caption + "</h3>", html);
+                Assert.Contains("<h3>" + agent.Caption + "</h3>", View(agent, Template(agent)));
             }
+        }
+
+        [Fact]
+        public void ViewShowsParameterAttributesBesideTheText()
+        {
+            Agent param502 = Agents().Single(agent => agent.Name.EndsWith("502-param"));
+            XmlElement task = Template(param502);
+            XmlDocumentFragment values = task.OwnerDocument.CreateDocumentFragment();
+            values.InnerXml = "<PeriodA><Item Month='3' Quarter='2' /></PeriodA><Input Channel='2'><IdNumber>1</IdNumber></Input>" +
+                "<SummerPeriod SummerStart='2000-05-15'>1</SummerPeriod>";
+            task.SelectSingleNode("Param").AppendChild(values);
+
+            string html = View(param502, task);
+
+            Assert.Contains("<td>Month=3 Quarter=2</td>", html);
+            Assert.Contains("<td>Channel=2</td>", html);
+            Assert.Contains("<td>1 SummerStart=2000-05-15</td>", html);
+        }
+
+        private static string View(Agent agent, XmlElement task)
+        {
+            string kind = agent.Name.Substring(agent.Name.LastIndexOf('/') + 4);
+            string resource = (kind.EndsWith("-read") ? "Read" : "Param") + kind.Substring(0, 3) + "Xsl";
+            string view = (string)typeof(Cynovan.Obmetra.Properties.Resources)
+                .GetProperty(resource, BindingFlags.Static | BindingFlags.NonPublic).GetValue(null);
+            return ExtraXml.XslTransformation(task.OuterXml, view.Replace(Agency.DefaultPathForXsl, Agency.CurrentPathForXsl));
         }
     }
 }

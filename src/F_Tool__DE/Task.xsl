@@ -11,8 +11,14 @@
         <p>Status: <xsl:value-of select="@Status" /></p>
         <table border="1" cellspacing="0" cellpadding="2">
           <tr><th colspan="2">Parameter</th></tr>
-          <xsl:for-each select="Param//*[not(*)]">
-            <tr><td><xsl:value-of select="name()" /></td><td><xsl:value-of select="." /></td></tr>
+          <xsl:for-each select="Param//*[not(*) or @*]">
+            <tr>
+              <td><xsl:value-of select="name()" /></td>
+              <td>
+                <xsl:if test="not(*)"><xsl:value-of select="." /><xsl:if test="string(.) and @*"><xsl:text> </xsl:text></xsl:if></xsl:if>
+                <xsl:for-each select="@*"><xsl:value-of select="name()" />=<xsl:value-of select="." /><xsl:if test="position() != last()"><xsl:text> </xsl:text></xsl:if></xsl:for-each>
+              </td>
+            </tr>
           </xsl:for-each>
         </table>
         <xsl:apply-templates select="Warnings" />
