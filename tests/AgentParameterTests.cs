@@ -18,7 +18,7 @@ namespace F_Tool__DE.Tests
         public void NumberIsStoredInvariantAndReadBack()
         {
             AgentParameter param = NewParam();
-            param.SetDouble("InitialValue", "12.5", "F3");
+            param.SetDouble("InitialValue", "12" + NumberFormatInfo.CurrentInfo.NumberDecimalSeparator + "5", "F3");
             Assert.Equal("12.500", param.Element.SelectSingleNode("InitialValue").InnerText);
             double value;
             Assert.True(param.TryGetDouble("InitialValue", out value));
