@@ -14,9 +14,40 @@ namespace F_Tool__DE.Tests
                 MbusRecordCoding.IntBin, "DateTime", 1, "", 0, MbusRecordOrigins.Records);
             record.Decode();
             Assert.Equal(new DateTime(2012, 3, 4, 5, 6, 0), record.AsDateTime);
+            Assert.Equal("03", record.GetItemAsString(MbusDateItem.Month));
 
             record.AsDateTime = new DateTime(2027, 11, 30, 23, 59, 0);
             Assert.Equal(MbusConverter.DateTimeToDateTimeF(new DateTime(2027, 11, 30, 23, 59, 0)), record.Data);
+        }
+
+        [Fact]
+        public void WrittenValuesKeepTheNearestCount()
+        {
+            var bcd = new MbusRecord(new byte[] { 0x0C }, new byte[] { 0x13 }, new byte[0], new byte[0], new byte[4],
+                MbusRecordCoding.Bcd, "Volume", 0.001, "m³", 0, MbusRecordOrigins.Records);
+            bcd.AsFloat = 1.005;
+            Assert.Equal(new byte[] { 0x05, 0x10, 0x00, 0x00 }, bcd.Data);
+
+            var count = new MbusRecord(new byte[] { 0x04 }, new byte[] { 0x13 }, new byte[0], new byte[0], new byte[4],
+                MbusRecordCoding.IntBin, "Volume", 0.001, "m³", 0, MbusRecordOrigins.Records);
+            count.AsFloat = 1.005;
+            Assert.Equal(new byte[] { 0xED, 0x03, 0x00, 0x00 }, count.Data);
+
+            var temperature = new MbusRecordSignedInt(new byte[] { 0x02 }, new byte[] { 0x59 }, new byte[0], new byte[0], new byte[2],
+                MbusRecordCoding.IntBin, "FlowTemperature", 0.01, "°C", 0, MbusRecordOrigins.Records);
+            temperature.AsFloat = -0.29;
+            Assert.Equal(new byte[] { 0xE3, 0xFF }, temperature.Data);
+        }
+
+        [Fact]
+        public void CompactProfileCountsAYearlySpacingInHalfMonths()
+        {
+            var profile = new MbusRecordCompactProfileWithRegisters(new byte[] { 0x0D }, new byte[] { 0x93, 0x1E }, new byte[0],
+                new byte[0], new byte[] { 0x14, 254, 0x01, 0x00, 0x00, 0x00 }, MbusRecordCoding.String, "VolumeCompactProfile",
+                1, "m³", 0, MbusRecordOrigins.Records);
+            profile.Decode();
+            Assert.Equal(CompactProfileIntervalUnit.HalfMonth, profile.IntervalUnit);
+            Assert.Equal(24u, profile.Interval);
         }
 
         [Fact]

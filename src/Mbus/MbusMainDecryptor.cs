@@ -83,8 +83,15 @@ namespace Cynovan.Mbus
 
 			byte[] buffer = recordList[index].Data;
 			// With no padding, data that is not a whole number of 16-byte blocks makes the
-			// decryptor throw, and nothing here catches that.
-			buffer = rijndaelManaged.CreateDecryptor().TransformFinalBlock(buffer, 0, buffer.Length);
+			// decryptor throw, and that counts as a failed attempt.
+			try
+			{
+				buffer = rijndaelManaged.CreateDecryptor().TransformFinalBlock(buffer, 0, buffer.Length);
+			}
+			catch (CryptographicException)
+			{
+				return false;
+			}
 
 			// Two leading 0x2F bytes after decryption are taken as proof that the key was correct.
 			// Anything else counts as a failed attempt.

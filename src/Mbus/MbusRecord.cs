@@ -320,10 +320,10 @@ namespace Cynovan.Mbus
 
 		protected virtual void SetBcdAsFloat(double value)
 		{
-			// The value is divided by the multiplier and cut toward zero to a whole count. It is
+			// The value is divided by the multiplier and rounded to the nearest whole count. It is
 			// then packed into the same number of bytes as before, so the record length does not
 			// change.
-			_data = MbusConverter.Int64ToBcd((long) (value / _multiplier), _data.Length);
+			_data = MbusConverter.Int64ToBcd((long) Math.Round(value / _multiplier), _data.Length);
 		}
 
 		protected virtual void SetBcdAsString(string value)
@@ -334,9 +334,9 @@ namespace Cynovan.Mbus
 
 		protected virtual void SetIntBinAsFloat(double value)
 		{
-			// Negative input becomes an unsigned 64-bit value here. The little-endian bytes are
-			// then trimmed to the current data length.
-			_data = ByteArray.Copy(ByteArray.GetBytes((UInt64) (value / _multiplier), true), 0, _data.Length);
+			// The count is rounded to the nearest whole number, and negative input is kept in two's
+			// complement. The little-endian bytes are then trimmed to the current data length.
+			_data = ByteArray.Copy(ByteArray.GetBytes((long) Math.Round(value / _multiplier), true), 0, _data.Length);
 		}
 
 		protected virtual void SetIntBinAsString(string value)

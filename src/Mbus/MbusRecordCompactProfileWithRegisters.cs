@@ -120,10 +120,10 @@ namespace Cynovan.Mbus
 				case ExtendedInterval:
 					switch ((SpacingControl & (3 << 4)) >> 4) {
 						case 0x01: // One year.
-							_interval = 12;
+							_interval = 24;
 							break;
 						case 0x02: // One half year.
-							_interval = 6;
+							_interval = 12;
 							break;
 						case 0x03: // One month.
 							_interval = 2;

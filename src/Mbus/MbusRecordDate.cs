@@ -267,8 +267,7 @@ namespace Cynovan.Mbus
 
 		/// <summary>
 		/// Not available and not specified give an empty string, and wildcards give "*".
-		/// Out-of-range values are still shown, zero-padded like valid ones, while Ok values fall
-		/// through to an empty string.
+		/// Out-of-range values are still shown, zero-padded like valid ones.
 		/// </summary>
 		internal virtual string GetItemAsString(MbusDateItem item)
 		{
@@ -278,6 +277,7 @@ namespace Cynovan.Mbus
 			case MbusDateItemAttribute.NotAvailable:
 			case MbusDateItemAttribute.NotSpecified:
 				return string.Empty;
+			case MbusDateItemAttribute.Ok:
 			case MbusDateItemAttribute.OutOfRange:
 				{
 					switch (item)

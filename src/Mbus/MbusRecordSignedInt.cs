@@ -23,9 +23,9 @@ namespace Cynovan.Mbus
 
 		protected override void SetIntBinAsFloat(double value) 
 		{
-			// Divides by the multiplier to get back the raw count, truncates toward zero, and
-			// keeps only as many bytes as the current data field holds.
-			_data = ByteArray.Copy(ByteArray.GetBytes((long)(value / Multiplier), true), 0, _data.Length);
+			// Divides by the multiplier to get back the raw count, rounds it to the nearest whole
+			// number, and keeps only as many bytes as the current data field holds.
+			_data = ByteArray.Copy(ByteArray.GetBytes((long)Math.Round(value / Multiplier), true), 0, _data.Length);
 		}
 	}
 }
