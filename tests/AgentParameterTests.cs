@@ -1,3 +1,4 @@
+using System;
 using System.Globalization;
 using System.Xml;
 using Cynovan.Obmetra.Agent;
@@ -39,6 +40,25 @@ namespace F_Tool__DE.Tests
 
             param.SetMonthDay("SetDay", "32" + separator + "1");
             Assert.Equal(string.Empty, param.GetMonthDay("SetDay"));
+        }
+
+        [Fact]
+        public void DatesAreStoredWithTheGregorianYearUnderAnyCalendar()
+        {
+            CultureInfo culture = CultureInfo.CurrentCulture;
+            CultureInfo.CurrentCulture = new CultureInfo("th-TH");
+            try
+            {
+                AgentParameter param = NewParam();
+                param.SetDate("SetDay", true, new DateTime(2024, 3, 1));
+                Assert.Equal("2024-03-01", param.Element.SelectSingleNode("SetDay").InnerText);
+                param.SetMonthDay("SetDay", "5/3");
+                Assert.Equal("2000-03-05", param.Element.SelectSingleNode("SetDay").InnerText);
+            }
+            finally
+            {
+                CultureInfo.CurrentCulture = culture;
+            }
         }
     }
 }

@@ -1,4 +1,6 @@
 using System;
+using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using System.Xml;
 using Cynovan.Obmetra.Agent;
@@ -93,6 +95,97 @@ namespace F_Tool__DE.Tests
                 editor.RoundTrip(doc.DocumentElement);
             }
             Assert.Equal(stored, doc.OuterXml);
+        }
+
+        [Fact]
+        public void ProgressShowsARunWithoutTasks()
+        {
+            using (var progress = new TasksProgressForm())
+            {
+                progress.Total = 0;
+                Assert.Equal(0, progress.Total);
+            }
+        }
+
+        private static T Field<T>(Form form, string name)
+        {
+            return (T)form.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(form);
+        }
+
+        /// <summary>Runs <paramref name="edit"/>, which opens a dialog, and hands that dialog to <paramref name="press"/>
+        /// every 50 ms with the count of message boxes so far. Each message box is closed as it comes up.</summary>
+        private static int CountWarnings(Action edit, Action<Form, int> press)
+        {
+            int warnings = 0;
+            bool pressing = false;
+            using (var timer = new Timer { Interval = 50 })
+            {
+                timer.Tick += (s, e) =>
+                {
+                    Form top = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Visible);
+                    if (top == null || !top.Modal)
+                        return;
+                    if (top.GetType().Name == "MessageBoxForm")
+                    {
+                        warnings++;
+                        top.Close();
+                    }
+                    else if (!pressing)
+                    {
+                        // Pressed outside the tick, so the timer still runs while a warning waits.
+                        pressing = true;
+                        top.BeginInvoke((Action)(() => { press(top, warnings); pressing = false; }));
+                    }
+                };
+                timer.Start();
+                edit();
+            }
+            return warnings;
+        }
+
+        [Fact]
+        public void CancelClosesEachEditorWithoutCheckingIt()
+        {
+            foreach (string kind in new[] { "580-read", "502-read", "540-param", "541-param", "556-param", "590-param" })
+            {
+                Agent agent = ModemJobTests.AgentNamed(kind);
+                XmlElement task = ModemStandIn.NewTask(agent, string.Empty);
+                bool edited = true;
+                int warnings = CountWarnings(() => edited = agent.EditTask(task), (dialog, shown) =>
+                {
+                    // A dialog that refused the cancel gets a valid address, so the run still ends.
+                    if (shown > 0)
+                        Field<TextBox>(dialog, "_radioAddress").Text = "1";
+                    ((Button)dialog.CancelButton).PerformClick();
+                });
+                Assert.True(warnings == 0, kind);
+                Assert.False(edited, kind);
+                Assert.Equal(string.Empty, task.SelectSingleNode("Param/RadioAddr").InnerText);
+            }
+        }
+
+        [Fact]
+        public void NewTaskAsksTheDeviceCountAndNumbersTheDevices()
+        {
+            foreach (string kind in new[] { "580-read", "566-read", "556-param" })
+            {
+                Agent agent = ModemJobTests.AgentNamed(kind);
+                XmlDocumentFragment tasks = new XmlDocument().CreateDocumentFragment();
+                bool asked = false;
+                int created = 0;
+                CountWarnings(() => created = agent.CreateTask(tasks), (dialog, shown) =>
+                {
+                    var count = Field<NumericUpDown>(dialog, "_numberOfDevices");
+                    asked = count.Visible;
+                    count.Value = 3;
+                    Field<TextBox>(dialog, "_radioAddress").Text = "100";
+                    ((Button)dialog.AcceptButton).PerformClick();
+                });
+                Assert.True(asked, kind);
+                Assert.Equal(3, created);
+                Assert.Equal(new[] { "00000100", "00000101", "00000102" },
+                    tasks.SelectNodes("Task/Param/RadioAddr").Cast<XmlNode>().Select(n => n.InnerText));
+            }
         }
     }
 }

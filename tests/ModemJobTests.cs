@@ -12,7 +12,7 @@ namespace F_Tool__DE.Tests
     /// <summary>Every read and parametrisation job, end to end against the modem stand-in.</summary>
     public class ModemJobTests
     {
-        private static Agent AgentNamed(string kind)
+        internal static Agent AgentNamed(string kind)
         {
             return AgencyTests.Agents().Single(a => a.Name == "http://www.cynovan.com/Son" + kind);
         }

@@ -57,7 +57,7 @@ namespace Cynovan.Obmetra.Agent
         {
             XmlNode newTask = container.OwnerDocument.ImportNode(GetTaskTemplate(), true);
             container.AppendChild(newTask);
-            int nDevices = EditTask((XmlElement)newTask, /* askNumberOfDevices */ false);
+            int nDevices = EditTask((XmlElement)newTask, /* askNumberOfDevices */ true);
             for (int i = 2; i <= nDevices; i++)
             {
                 // Each clone copies the previous device rather than the template, so addresses

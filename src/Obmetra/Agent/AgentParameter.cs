@@ -195,7 +195,7 @@ namespace Cynovan.Obmetra.Agent
             if (defined)
             {
                 XmlElement element = ExtraXml.GetElementOrCreate(_element, tagName);
-                element.InnerText = value.ToString(IsoDateFormat, NumberFormatInfo.InvariantInfo);
+                element.InnerText = value.ToString(IsoDateFormat, DateTimeFormatInfo.InvariantInfo);
                 return element;
             }
             else
@@ -301,7 +301,7 @@ namespace Cynovan.Obmetra.Agent
             {
                 innerValue = new DateTime(2000, innerValue.Month, innerValue.Day);
                 XmlElement element = ExtraXml.GetElementOrCreate(_element, tagName);
-                element.InnerText = innerValue.ToString(IsoDateFormat, NumberFormatInfo.InvariantInfo);
+                element.InnerText = innerValue.ToString(IsoDateFormat, DateTimeFormatInfo.InvariantInfo);
                 return element;
             }
             else

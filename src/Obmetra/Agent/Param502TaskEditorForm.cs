@@ -97,8 +97,8 @@ namespace Cynovan.Obmetra.Agent {
 		}
 
 		private void Param502TaskEditorForm_Closing(object sender, System.ComponentModel.CancelEventArgs e) {
-			// Check if any validating event cancel closing
-			if (!e.Cancel) {
+			// Check if any validating event cancel closing, or if the dialog is cancelled
+			if (!e.Cancel && DialogResult != DialogResult.Cancel) {
 				// Check number of checked periods
 				int checkedCount = 0;
 				for(int i = 0; i < this._periodA.Items.Count; ++i)
@@ -341,6 +341,7 @@ namespace Cynovan.Obmetra.Agent {
 			this._cancel.BackgroundImage = null;
 			this._cancel.DialogResult = System.Windows.Forms.DialogResult.Cancel;
 			this._cancel.Font = null;
+			this._cancel.CausesValidation = false;
 			this._cancel.Name = "_cancel";
 			this._cancel.UseVisualStyleBackColor = true;
 			// 

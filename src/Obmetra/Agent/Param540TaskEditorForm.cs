@@ -168,7 +168,7 @@ namespace Cynovan.Obmetra.Agent
         {
             // Hides the on-screen input panel whether or not the close goes ahead.
             _inputPanel.Enabled = false;
-            if (!e.Cancel)
+            if (!e.Cancel && DialogResult != DialogResult.Cancel)
             {
                 _radioAddress_Validating(_radioAddress, e);
                 if (!e.Cancel)

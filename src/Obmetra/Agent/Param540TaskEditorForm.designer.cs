@@ -666,6 +666,7 @@ namespace Cynovan.Obmetra.Agent
             this._cancel.BackgroundImage = null;
             this._cancel.DialogResult = System.Windows.Forms.DialogResult.Cancel;
             this._cancel.Font = null;
+            this._cancel.CausesValidation = false;
             this._cancel.Name = "_cancel";
             this._cancel.UseVisualStyleBackColor = true;
             // 

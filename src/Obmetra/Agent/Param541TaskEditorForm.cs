@@ -433,7 +433,7 @@ namespace Cynovan.Obmetra.Agent
 		/// </summary>
 		private void Param541TaskEditorForm_Closing(object sender, CancelEventArgs e)
 		{
-			if (e.Cancel) return;
+			if (e.Cancel || DialogResult == DialogResult.Cancel) return;
 			_radioAddress_Validating(_radioAddress, e);
 			if (e.Cancel) return;
 			_password_Validating(_password, e);
@@ -1609,6 +1609,7 @@ namespace Cynovan.Obmetra.Agent
 			this._cancel.BackgroundImage = null;
 			this._cancel.DialogResult = System.Windows.Forms.DialogResult.Cancel;
 			this._cancel.Font = null;
+			this._cancel.CausesValidation = false;
 			this._cancel.Name = "_cancel";
 			this._cancel.UseVisualStyleBackColor = true;
 			// 

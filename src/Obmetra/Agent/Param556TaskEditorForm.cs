@@ -2,6 +2,7 @@ namespace Cynovan.Obmetra.Agent {
 	using System;
 	using System.ComponentModel;
 	using System.Drawing;
+	using System.Globalization;
 	using System.Windows.Forms;
 	using System.Xml;
 	using Cynovan.Utils;
@@ -233,9 +234,8 @@ namespace Cynovan.Obmetra.Agent {
 		///		<c>0</c> means no new task.
 		/// </returns>
 		public int EditTask(string formTitle, XmlElement task, bool isNewTask, uint radioAddressIncrement, string rubricPattern) {
-			// This is always false here, so the device count stays hidden and at 1. OK therefore
-			// returns 1.
-			bool askNumberOfDevices = false;
+			// The device count is asked only for a new task that may add several devices.
+			bool askNumberOfDevices = isNewTask && radioAddressIncrement > 0;
 			_askNumberOfDevices = askNumberOfDevices;
 			Text = formTitle;
 			InitNumberOfDevices(askNumberOfDevices);
@@ -364,8 +364,8 @@ namespace Cynovan.Obmetra.Agent {
 
 		private void Param556TaskEditorForm_Closing(object sender, System.ComponentModel.CancelEventArgs e) {
 			// The checks stop at the first failure, so only one warning shows and the close is
-			// cancelled.
-			if (!e.Cancel) {
+			// cancelled. A cancelled dialog is not checked.
+			if (!e.Cancel && DialogResult != DialogResult.Cancel) {
 				// The hidden factor boxes are still validated, which relies on the defaults of 1
 				// set in LoadTaskInfo staying in range.
 				_radioAddress_Validating(_radioAddress, e);
@@ -431,8 +431,8 @@ namespace Cynovan.Obmetra.Agent {
 			// Summer and winter start dates are written only for the custom choice. Other choices
 			// leave whatever the returned element already holds.
 			if (_summerPeriod.SelectedIndex == 2) {
-				summerPeriod.SetAttribute("SummerStart", _summerStart.Value.ToString(parameter.IsoDateFormat));
-				summerPeriod.SetAttribute("WinterStart", _winterStart.Value.ToString(parameter.IsoDateFormat));
+				summerPeriod.SetAttribute("SummerStart", _summerStart.Value.ToString(parameter.IsoDateFormat, DateTimeFormatInfo.InvariantInfo));
+				summerPeriod.SetAttribute("WinterStart", _winterStart.Value.ToString(parameter.IsoDateFormat, DateTimeFormatInfo.InvariantInfo));
 			}
 			// P3
 			parameter.SetAction("ResetMaxTemperature", _resetMaxTemperature.Checked);
@@ -444,10 +444,10 @@ namespace Cynovan.Obmetra.Agent {
 			summerPeriod = parameter.SetAction("SleepMode", _sleepMode.SelectedIndex != 0);
 			switch (_sleepMode.SelectedIndex) {
 				case 1:
-					summerPeriod.SetAttribute("UntilDate", SleepUntilButtonPressed.ToString(parameter.IsoDateFormat));
+					summerPeriod.SetAttribute("UntilDate", SleepUntilButtonPressed.ToString(parameter.IsoDateFormat, DateTimeFormatInfo.InvariantInfo));
 					break;
 				case 2:
-					summerPeriod.SetAttribute("UntilDate", _untilDate.Value.ToString(parameter.IsoDateFormat));
+					summerPeriod.SetAttribute("UntilDate", _untilDate.Value.ToString(parameter.IsoDateFormat, DateTimeFormatInfo.InvariantInfo));
 					break;
 			}
 			// P4
@@ -861,6 +861,7 @@ namespace Cynovan.Obmetra.Agent {
 			this._winterStart.CustomFormat = null;
 			this._winterStart.Format = System.Windows.Forms.DateTimePickerFormat.Short;
 			this._winterStart.Name = "_winterStart";
+			this._winterStart.ValueChanged += new System.EventHandler(this.Feb29NotAllowed_ValueChanged);
 			// 
 			// _summerStart
 			// 
@@ -872,6 +873,7 @@ namespace Cynovan.Obmetra.Agent {
 			this._summerStart.CustomFormat = null;
 			this._summerStart.Format = System.Windows.Forms.DateTimePickerFormat.Short;
 			this._summerStart.Name = "_summerStart";
+			this._summerStart.ValueChanged += new System.EventHandler(this.Feb29NotAllowed_ValueChanged);
 			// 
 			// _setDay
 			// 
@@ -883,6 +885,7 @@ namespace Cynovan.Obmetra.Agent {
 			this._setDay.CustomFormat = null;
 			this._setDay.Format = System.Windows.Forms.DateTimePickerFormat.Short;
 			this._setDay.Name = "_setDay";
+			this._setDay.ValueChanged += new System.EventHandler(this.Feb29NotAllowed_ValueChanged);
 			// 
 			// _adv1Tab
 			// 
@@ -1429,6 +1432,7 @@ namespace Cynovan.Obmetra.Agent {
 			this._cancel.BackgroundImage = null;
 			this._cancel.DialogResult = System.Windows.Forms.DialogResult.Cancel;
 			this._cancel.Font = null;
+			this._cancel.CausesValidation = false;
 			this._cancel.Name = "_cancel";
 			this._cancel.UseVisualStyleBackColor = true;
 			// 

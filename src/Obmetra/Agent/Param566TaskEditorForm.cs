@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
+using System.Globalization;
 using System.Text;
 using System.Windows.Forms;
 using System.Xml;
@@ -362,8 +363,8 @@ namespace Cynovan.Obmetra.Agent
             {
                 DateTime summerStart = DateTime.ParseExact(_summerStart.Text, Cynovan.Utils.ExtraDateTime.ShortMonthDayParseFormat, null);
                 DateTime winterStart = DateTime.ParseExact(_winterStart.Text, Cynovan.Utils.ExtraDateTime.ShortMonthDayParseFormat, null);
-                summerPeriod.SetAttribute("SummerStart", summerStart.ToString(param.IsoDateFormat));
-                summerPeriod.SetAttribute("WinterStart", winterStart.ToString(param.IsoDateFormat));
+                summerPeriod.SetAttribute("SummerStart", summerStart.ToString(param.IsoDateFormat, DateTimeFormatInfo.InvariantInfo));
+                summerPeriod.SetAttribute("WinterStart", winterStart.ToString(param.IsoDateFormat, DateTimeFormatInfo.InvariantInfo));
             }
             param.SetIndex("SuppressSummerCounting", _suppressSummerCounting.SelectedIndex, ThreeStatesConversion, 0);
             if (_startCountingDate.SelectedIndex == 1)

@@ -106,8 +106,8 @@ namespace Cynovan.Obmetra.Agent
 		// level is reached
 		private void Param580TaskEditorForm_Closing(object sender, CancelEventArgs e)
 		{
-			// do radio address handling first
-			if (!e.Cancel)
+			// do radio address handling first, unless the dialog is cancelled
+			if (!e.Cancel && DialogResult != DialogResult.Cancel)
 			{
 				// The checks run in a fixed order and stop at the first one that cancels. As a
 				// result, the user sees at most one warning per close attempt.
@@ -204,6 +204,7 @@ namespace Cynovan.Obmetra.Agent
 						{
 							DialogResult = DialogResult.OK;
 							Close();
+							return;
 						}
 						else if (result == DialogResult.No)
 							return;
@@ -524,6 +525,7 @@ namespace Cynovan.Obmetra.Agent
 			resources.ApplyResources(this._cancel, "_cancel");
 			this._cancel.BackgroundImage = null;
 			this._cancel.Font = null;
+			this._cancel.CausesValidation = false;
 			this._cancel.Name = "_cancel";
 			this._cancel.UseVisualStyleBackColor = true;
 			this._cancel.Click += new System.EventHandler(this._cancel_Click);

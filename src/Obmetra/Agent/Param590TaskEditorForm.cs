@@ -102,8 +102,9 @@ namespace Cynovan.Obmetra.Agent {
         private void Param590TaskEditorForm_Closing(object sender, System.ComponentModel.CancelEventArgs e)
         {
             // Checks the address again when the dialog closes, because OK can be pressed without
-            // the address box ever losing focus. Setting e.Cancel keeps the dialog open.
-            if (!e.Cancel) {
+            // the address box ever losing focus. Setting e.Cancel keeps the dialog open. A
+            // cancelled dialog is not checked.
+            if (!e.Cancel && DialogResult != DialogResult.Cancel) {
                 _radioAddress_Validating(_radioAddress, e);
             }
         }
@@ -417,6 +418,7 @@ namespace Cynovan.Obmetra.Agent {
             this._cancel.BackgroundImage = null;
             this._cancel.DialogResult = System.Windows.Forms.DialogResult.Cancel;
             this._cancel.Font = null;
+            this._cancel.CausesValidation = false;
             this._cancel.Name = "_cancel";
             this._cancel.UseVisualStyleBackColor = true;
             // 

@@ -50,7 +50,7 @@ namespace Cynovan.Obmetra.Agent {
 			_compactReading.Checked = Convert.ToInt32(task.SelectSingleNode("Param/ReadingType").InnerText)!=0;
 		}
 		private void Read502TaskEditorForm_Closing(object sender, CancelEventArgs e) {
-			if (!e.Cancel) {
+			if (!e.Cancel && DialogResult != DialogResult.Cancel) {
 				_radioAddress_Validating(_radioAddress, e);
 			}
 		}
@@ -171,6 +171,7 @@ namespace Cynovan.Obmetra.Agent {
 			this._cancel.BackgroundImage=null;
 			this._cancel.DialogResult=DialogResult.Cancel;
 			this._cancel.Font=null;
+			this._cancel.CausesValidation=false;
 			this._cancel.Name="_cancel";
 			this._cancel.UseVisualStyleBackColor=true;
 			//

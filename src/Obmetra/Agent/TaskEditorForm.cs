@@ -75,7 +75,7 @@ namespace Cynovan.Obmetra.Agent
 			bool isNewTask, uint radioAddressIncrement, string rubricPattern)
 		{
 			// 636 LR and Multi-Consumption installations do not look for DataToRead or RubricIdentification.
-			return EditTask(formTitle, task, false, new string[] {}, new int[] {});
+			return EditTask(formTitle, task, isNewTask && radioAddressIncrement > 0, new string[] {}, new int[] {});
 		}
 
 		/// <summary>
@@ -99,7 +99,7 @@ namespace Cynovan.Obmetra.Agent
 			string[] dataToReadText, int[] dataToReadValue)
 		{
 			// 636 LR and Multi-Consumption installations do not look for DataToRead or RubricIdentification.
-			return EditTask(formTitle, task, false, dataToReadText, dataToReadValue);
+			return EditTask(formTitle, task, isNewTask && radioAddressIncrement > 0, dataToReadText, dataToReadValue);
 		}
 
 		/// <summary>
@@ -237,8 +237,9 @@ namespace Cynovan.Obmetra.Agent
 		{
 			bool cancel = e.Cancel;
 			// Validation is rerun on close because the Validating event does not fire if the user
-			// presses Enter without leaving the field. Setting e.Cancel keeps the dialog open.
-			if (!cancel)
+			// presses Enter without leaving the field. Setting e.Cancel keeps the dialog open. A
+			// cancelled dialog saves nothing, so it is not checked.
+			if (!cancel && DialogResult != DialogResult.Cancel)
 			{
 				_radioAddress_Validating(_radioAddress, e);
 			}
@@ -391,6 +392,7 @@ namespace Cynovan.Obmetra.Agent
 			this._cancel.BackgroundImage = null;
 			this._cancel.DialogResult = System.Windows.Forms.DialogResult.Cancel;
 			this._cancel.Font = null;
+			this._cancel.CausesValidation = false;
 			this._cancel.Name = "_cancel";
 			this._cancel.UseVisualStyleBackColor = true;
 			// 

@@ -136,8 +136,8 @@ namespace Cynovan.Obmetra.Agent
 
 			// The red error bar is scaled to the progress bar's inner width, which is 4 pixels
 			// less for the border. For example, a width of 204 with a total of 100 and 10 errors
-			// gives 20 pixels.
-			_errorProgress.Width = Convert.ToInt32(
+			// gives 20 pixels. With no tasks there is no error bar.
+			_errorProgress.Width = _total == 0 ? 0 : Convert.ToInt32(
 				(float) (_doneProgress.Width - 4) / _total * _error
 				);
 			_errorProgress.Refresh();

@@ -115,10 +115,10 @@ namespace Cynovan.Obmetra.Road {
             XmlNodeList warningNodes =
                 _document.DocumentElement.SelectNodes("descendant::Info/child::Warning");
 
-            // Removing nodes during this loop works because SelectNodes returns a snapshot, not a
-            // live list.
-            foreach (object nodeObject in warningNodes) {
-                warningNode = (XmlElement) nodeObject;
+            // SelectNodes may read its matches lazily, so Count reads them all before any node is
+            // removed.
+            for (int i = 0; i < warningNodes.Count; i++) {
+                warningNode = (XmlElement) warningNodes[i];
                 if (warningNode.InnerText.Trim()==string.Empty) {
                     warningNode.ParentNode.RemoveChild(warningNode);
                 }
