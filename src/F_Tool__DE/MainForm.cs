@@ -47,9 +47,8 @@ namespace F_Tool__DE
 
 
             // Load URL
-            String curFilePath = Directory.GetCurrentDirectory();
-            // The page path comes from the current directory, not the application path, so
-            // starting the tool from another folder changes which index.html is opened.
+            // The page lies beside the program, like items.xml, whatever the current directory.
+            String curFilePath = ApplicationCF.StartupPath;
             this.webBrowser1.Url = new Uri(String.Format("file:///{0}/index.html", curFilePath));
         }
 

@@ -36,10 +36,10 @@ namespace Cynovan.Utils.Gui
       if (index < 0)
         return;
       // The selected index is restored after removal so the selection does not jump to the first
-      // page.
+      // page. A page removed before it moves the selected page one place down.
       int selectedIndex = tabCtrl.SelectedIndex;
       tabCtrl.TabPages.RemoveAt(index);
-      tabCtrl.SelectedIndex = selectedIndex;
+      tabCtrl.SelectedIndex = index < selectedIndex ? selectedIndex - 1 : selectedIndex;
     }
   }
 }
