@@ -48,8 +48,7 @@ namespace F_Tool__DE
 
             // Load URL
             // The page lies beside the program, like items.xml, whatever the current directory.
-            String curFilePath = ApplicationCF.StartupPath;
-            this.webBrowser1.Url = new Uri(String.Format("file:///{0}/index.html", curFilePath));
+            this.webBrowser1.Url = new Uri(String.Format("file:///{0}/index.html", ApplicationCF.StartupPath));
         }
 
 
@@ -280,5 +279,5 @@ namespace F_Tool__DE
             this.panel1.ResumeLayout(false);
             this.ResumeLayout(false);
         }
-    } // F_Tool__DE/MainForm
+    }
 } // F_Tool__DE

@@ -16,5 +16,5 @@ namespace F_Tool__DE
             Application.SetCompatibleTextRenderingDefault(false);
             Application.Run(new MainForm());
         }
-    } // F_Tool__DE/Program
+    }
 } // F_Tool__DE

@@ -67,5 +67,5 @@ namespace F_Tool__DE.Properties
                 return ((global::System.Drawing.Bitmap)(obj));
             }
         }
-    } // Properties/Resources
+    }
 }

@@ -14,5 +14,5 @@ namespace F_Tool__DE.Properties
                 return defaultInstance;
             }
         }
-    } // Properties/Settings
+    }
 }
