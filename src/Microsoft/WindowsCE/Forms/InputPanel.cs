@@ -18,5 +18,5 @@ namespace Microsoft.WindowsCE.Forms
         public InputPanel(IContainer container)
         {
         }
-    } // Microsoft.WindowsCE.Forms/InputPanel
+    }
 }
