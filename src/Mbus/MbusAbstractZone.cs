@@ -35,41 +35,41 @@ namespace Cynovan.Mbus
     }
     internal virtual MbusFrame REQ_UD2(MbusDataLinkParam access, bool fcb, byte[] data, bool fcv)
     {
-      MbusFrame mbusFrame;
+      MbusFrame toSend;
       // No user data means a fixed-format request; any data turns it into a variable-format
       // request.
       if (data.Length == 0)
-        mbusFrame = new MbusFrame(MbusFrameFormat.Fixed, MbusControl.REQ_UD2, fcv, fcv && fcb, access.PrimaryAddress); 
+        toSend = new MbusFrame(MbusFrameFormat.Fixed, MbusControl.REQ_UD2, fcv, fcv && fcb, access.PrimaryAddress); 
       else
-        mbusFrame = new MbusFrame(MbusFrameFormat.Variable, MbusControl.REQ_UD2, fcv, fcv && fcb, access.PrimaryAddress, data);
+        toSend = new MbusFrame(MbusFrameFormat.Variable, MbusControl.REQ_UD2, fcv, fcv && fcb, access.PrimaryAddress, data);
 
-      MbusFrameFormat mbusFrameFormat;
+      MbusFrameFormat expectedFrames;
       // A broadcast gets no reply, so only an empty frame is expected; otherwise a data response
       // or a single-character acknowledge is accepted.
       if (access.PrimaryAddress == MbusPrimaryAddress.Broadcast)
-        mbusFrameFormat = MbusFrameFormat.Empty;
+        expectedFrames = MbusFrameFormat.Empty;
       else
-        mbusFrameFormat = MbusFrameFormat.Variable | MbusFrameFormat.Ack;
-      MbusFrame mbusFrame2 = Transmission(access, mbusFrame, mbusFrameFormat);
+        expectedFrames = MbusFrameFormat.Variable | MbusFrameFormat.Ack;
+      MbusFrame response = Transmission(access, toSend, expectedFrames);
       // A reply sharing no format bit with the expected set is rejected, and its raw bytes are put
       // in the message.
-      if ((mbusFrame2.Format & mbusFrameFormat) == 0)
-        throw new MbusTransmissionException(string.Format(MbusRes.UnexpectedFrameType, BitConverter.ToString(mbusFrame2.Frame)));
-      return mbusFrame2;
+      if ((response.Format & expectedFrames) == 0)
+        throw new MbusTransmissionException(string.Format(MbusRes.UnexpectedFrameType, BitConverter.ToString(response.Frame)));
+      return response;
     }
     internal virtual void SND_NKE(MbusDataLinkParam access)
     {
       // SND_NKE always clears FCV and FCB, so the next FCB toggle sequence starts fresh.
-      MbusFrame mbusFrame = new MbusFrame(MbusFrameFormat.Fixed, MbusControl.SND_NKE, false, false, access.PrimaryAddress); 
-      MbusFrameFormat mbusFrameFormat;
+      MbusFrame toSend = new MbusFrame(MbusFrameFormat.Fixed, MbusControl.SND_NKE, false, false, access.PrimaryAddress); 
+      MbusFrameFormat expectedFrames;
       if (access.PrimaryAddress == MbusPrimaryAddress.Broadcast)
-        mbusFrameFormat = MbusFrameFormat.Empty;
+        expectedFrames = MbusFrameFormat.Empty;
       else
-        mbusFrameFormat = MbusFrameFormat.Ack;
+        expectedFrames = MbusFrameFormat.Ack;
 
-      MbusFrame mbusFrame2 = this.Transmission(access, mbusFrame, mbusFrameFormat);
-      if ((mbusFrame2.Format & mbusFrameFormat) == 0)
-        throw new MbusTransmissionException(string.Format(MbusRes.UnexpectedFrameType, BitConverter.ToString(mbusFrame2.Frame)));
+      MbusFrame response = this.Transmission(access, toSend, expectedFrames);
+      if ((response.Format & expectedFrames) == 0)
+        throw new MbusTransmissionException(string.Format(MbusRes.UnexpectedFrameType, BitConverter.ToString(response.Frame)));
     }
     /// MBUS Send User Data
     internal void SND_UD(MbusDataLinkParam access, bool fcb, byte[] data)
@@ -80,16 +80,16 @@ namespace Cynovan.Mbus
     {
       // FCB is forced false when FCV is false, so the bit is only sent when the meter is told to
       // check it.
-      MbusFrame mbusFrame = new MbusFrame(MbusFrameFormat.Variable, MbusControl.SND_UD, fcv, fcv && fcb, access.PrimaryAddress, data); 
-      MbusFrameFormat mbusFrameFormat;
+      MbusFrame toSend = new MbusFrame(MbusFrameFormat.Variable, MbusControl.SND_UD, fcv, fcv && fcb, access.PrimaryAddress, data); 
+      MbusFrameFormat expectedFrames;
       if (access.PrimaryAddress == MbusPrimaryAddress.Broadcast)
-        mbusFrameFormat = MbusFrameFormat.Empty;
+        expectedFrames = MbusFrameFormat.Empty;
       else
-        mbusFrameFormat = MbusFrameFormat.Ack;
+        expectedFrames = MbusFrameFormat.Ack;
 
-      MbusFrame mbusFrame2 = Transmission(access, mbusFrame, mbusFrameFormat);
-      if ((mbusFrame2.Format & mbusFrameFormat) == 0)
-        throw new MbusTransmissionException(string.Format(MbusRes.UnexpectedFrameType, BitConverter.ToString(mbusFrame2.Frame)));
+      MbusFrame response = Transmission(access, toSend, expectedFrames);
+      if ((response.Format & expectedFrames) == 0)
+        throw new MbusTransmissionException(string.Format(MbusRes.UnexpectedFrameType, BitConverter.ToString(response.Frame)));
     }
     /// Ask the MBUS device to initialize or to check related stuff
     protected abstract void DeviceDataLinkSettings(MbusDataLinkParam access);

@@ -64,10 +64,10 @@ namespace Cynovan.Mbus
 		/// </summary>
 		internal static byte CalculateCheckSum(byte[] data, int offset, int count)
 		{
-			int num1 = 0;
+			int sum = 0;
 			for (int i = offset; i < (offset + count); i++)
-				num1 += data[i];
-			return (byte)(num1 & 0xff);
+				sum += data[i];
+			return (byte)(sum & 0xff);
 		}
 
 		/// <summary>

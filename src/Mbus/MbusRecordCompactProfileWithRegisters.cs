@@ -82,7 +82,7 @@ namespace Cynovan.Mbus
 
 		protected virtual void DecodeInterval()
 		{
-			const int HalfDayInterval = 253;
+			const int HalfMonthInterval = 253;
 			const int ExtendedInterval = 254;
 
 			_interval = 0;
@@ -112,7 +112,7 @@ namespace Cynovan.Mbus
 			// 0.
 			_intervalUnit = CompactProfileIntervalUnit.HalfMonth;
 			switch (SpacingValue) {
-				case HalfDayInterval:
+				case HalfMonthInterval:
 					if (((SpacingControl & (3 << 4)) >> 4) == 0x03) {
 						_interval = 1; // = one half of month = fifteen days.
 					}

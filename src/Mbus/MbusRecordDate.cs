@@ -544,14 +544,14 @@ namespace Cynovan.Mbus
 				int day;
 				if (this.GetDay(out day) != MbusDateItemAttribute.Ok)
 					day = 1;
-				DateTime dt0;
+				DateTime date;
 				try
 				{
-					dt0 = new DateTime(year, month, day);
+					date = new DateTime(year, month, day);
 				}
 				catch (Exception)
 				{
-					dt0 = new DateTime(2000, 1, 1);
+					date = new DateTime(2000, 1, 1);
 				}
 				int hour;
 				if (this.GetHour(out hour) != MbusDateItemAttribute.Ok)
@@ -564,11 +564,11 @@ namespace Cynovan.Mbus
 					second = 0;
 				try
 				{
-					return new DateTime(dt0.Year, dt0.Month, dt0.Day, hour, minute, second);
+					return new DateTime(date.Year, date.Month, date.Day, hour, minute, second);
 				}
 				catch (Exception)
 				{
-					return new DateTime(dt0.Year, dt0.Month, dt0.Day, 0, 0, 0);
+					return new DateTime(date.Year, date.Month, date.Day, 0, 0, 0);
 				}
 			}
 			// Clearing the hundred-year field leaves the century to the 2000 pivot, so only years

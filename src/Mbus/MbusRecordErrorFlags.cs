@@ -50,24 +50,24 @@ namespace Cynovan.Mbus
 			XmlElement element = base.SaveToXml(parent);
 			// Bits 0 to 3 are named flags, and bits 4 to 7 hold a 4-bit signal level. Higher bytes
 			// are listed bit by bit straight from the data.
-			long ln = Convert.ToInt64(this.AsFloat);
+			long flags = Convert.ToInt64(this.AsFloat);
 			XmlElement value = (XmlElement)element.SelectSingleNode("Value");
 			int length = Data.Length * 2;
 			// The hex string is padded to two digits per data byte. For 2 bytes the format is
 			// "X4".
-			value.SetAttribute("HexValue", ln.ToString("X" + length.ToString()));
-			value.SetAttribute("BinValue", Convert.ToString(ln, 2).PadLeft(8 * Data.Length, '0'));
-			value.SetAttribute("Tamper", (ln & 1).ToString());
-			value.SetAttribute("BatteryLow", ((ln>>1) & 1).ToString());
-			value.SetAttribute("ExternalAlarm", ((ln>>2) & 1).ToString());
-			value.SetAttribute("BatteryCut", ((ln>>3) & 1).ToString());
-			int i = (int)((ln>>4) & 15);
+			value.SetAttribute("HexValue", flags.ToString("X" + length.ToString()));
+			value.SetAttribute("BinValue", Convert.ToString(flags, 2).PadLeft(8 * Data.Length, '0'));
+			value.SetAttribute("Tamper", (flags & 1).ToString());
+			value.SetAttribute("BatteryLow", ((flags>>1) & 1).ToString());
+			value.SetAttribute("ExternalAlarm", ((flags>>2) & 1).ToString());
+			value.SetAttribute("BatteryCut", ((flags>>3) & 1).ToString());
+			int signalLevel = (int)((flags>>4) & 15);
 			// Levels 1 to 13 map to -100 to 20 in steps of 10. For example, 11 gives 0. Levels 0,
 			// 14 and 15 add no Rssi attribute.
-			if (i >= 1 && i <= 13)
-				value.SetAttribute("Rssi", ((i - 11) * 10).ToString());
+			if (signalLevel >= 1 && signalLevel <= 13)
+				value.SetAttribute("Rssi", ((signalLevel - 11) * 10).ToString());
 			for (int j=4; j<=7; ++j)
-				value.SetAttribute("Bit" + j.ToString(), ((ln>>j) & 1).ToString());
+				value.SetAttribute("Bit" + j.ToString(), ((flags>>j) & 1).ToString());
 			// This starts at the second byte, because the bits of the first byte are already
 			// written above.
 			for (int j=1; j<Data.Length; ++j)

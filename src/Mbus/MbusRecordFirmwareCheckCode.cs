@@ -44,9 +44,9 @@ namespace Cynovan.Mbus
 			XmlElement value = (XmlElement)element.SelectSingleNode("Value");
 			// The hex width follows the data length, so leading zero bytes of the check code still
 			// show.
-			long ln = (long)this.AsFloat;
+			long checkCode = (long)this.AsFloat;
 			int length = Data.Length * 2;
-			value.SetAttribute("HexValue", ln.ToString("X" + length.ToString()));
+			value.SetAttribute("HexValue", checkCode.ToString("X" + length.ToString()));
 			return element;
 		}
 	}

@@ -17,13 +17,13 @@ namespace Cynovan.Mbus
 			string UTCsign;
 			// Fraction of a day to minutes, e.g. 0.0625 gives 90 minutes and "UTC+01:30"; zero
 			// prints as "UTC+00:00".
-			int x = Convert.ToInt32(AsFloat * 24 * 60);
-			if (x < 0)
+			int offsetMinutes = Convert.ToInt32(AsFloat * 24 * 60);
+			if (offsetMinutes < 0)
 				UTCsign = "UTC-";
 			else
 				UTCsign = "UTC+";
 
-			return UTCsign + (Math.Abs(x) / 60).ToString("D2") + ':' + (Math.Abs(x) % 60).ToString("D2");
+			return UTCsign + (Math.Abs(offsetMinutes) / 60).ToString("D2") + ':' + (Math.Abs(offsetMinutes) % 60).ToString("D2");
 		}
 	}
 }
