@@ -126,9 +126,7 @@ namespace Cynovan.Mbus {
 			int count;
 			// Reads the last record so far (the header's Signature) as the mode word. An empty
 			// list would make the index throw.
-			MbusRecord mbusMode = recordList[recordList.Count - 1];
-
-			int mode = (int)mbusMode.AsFloat;
+			int mode = (int)recordList[recordList.Count - 1].AsFloat;
 			// Bits 8..11 of the mode word select the encryption method. For methods 2 and 3 the
 			// low byte is the encrypted length. For method 5 the length is the upper nibble of the
 			// low byte times 16, e.g. 0x0530 gives 48. Any other nonzero method takes all

@@ -328,8 +328,7 @@ namespace Cynovan.Mbus
 
 		protected virtual void SetBcdAsString(string value)
 		{
-			var d = double.Parse(value, NumberFormatInfo.InvariantInfo);
-			SetBcdAsFloat(d);
+			SetBcdAsFloat(double.Parse(value, NumberFormatInfo.InvariantInfo));
 		}
 
 		protected virtual void SetIntBinAsFloat(double value)
@@ -341,8 +340,7 @@ namespace Cynovan.Mbus
 
 		protected virtual void SetIntBinAsString(string value)
 		{
-			var d = double.Parse(value, NumberFormatInfo.InvariantInfo);
-			SetIntBinAsFloat(d);
+			SetIntBinAsFloat(double.Parse(value, NumberFormatInfo.InvariantInfo));
 		}
 
 		protected virtual void SetNegativeBcdAsFloat(double value)
@@ -358,8 +356,7 @@ namespace Cynovan.Mbus
 
 		protected virtual void SetNegativeBcdAsString(string value)
 		{
-			var d = double.Parse(value, NumberFormatInfo.InvariantInfo);
-			SetNegativeBcdAsFloat(d);
+			SetNegativeBcdAsFloat(double.Parse(value, NumberFormatInfo.InvariantInfo));
 		}
 
 		protected virtual void SetNoDataAsFloat(double value)
@@ -388,8 +385,7 @@ namespace Cynovan.Mbus
 
 		protected virtual void SetRealAsString(string value)
 		{
-			var d = double.Parse(value, NumberFormatInfo.InvariantInfo);
-			SetRealAsFloat(d);
+			SetRealAsFloat(double.Parse(value, NumberFormatInfo.InvariantInfo));
 		}
 
 		protected virtual void SetStringAsFloat(double value)

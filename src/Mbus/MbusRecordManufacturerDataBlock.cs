@@ -23,6 +23,6 @@ namespace Cynovan.Mbus
 		/// True only when the single DIB byte is 0x1F; any other DIB, including a longer one, reads
 		/// as no further telegram.
 		/// </summary>
-		internal bool MoreDataInNextTelegram { get { return Dib.Length == 1 && Dib[0] == (byte)0x1F; } }
+		internal bool MoreDataInNextTelegram { get { return Dib.Length == 1 && Dib[0] == 0x1F; } }
 	}
 }

@@ -108,10 +108,10 @@ namespace Cynovan.Mbus
 			switch (responseBuffer[0])
 			{
 				// Short frame: control, address, checksum and stop byte follow.
-				case (byte)0x10: SetFrameReceptionTimeout(access, sizeof(byte) + sizeof(ushort) + sizeof(byte)); _port.ReceiveByteArray(responseBuffer, currentPosition, sizeof(byte) + sizeof(ushort) + sizeof(byte)); currentPosition += sizeof(byte) + sizeof(ushort) + sizeof(byte);							break;
+				case 0x10: SetFrameReceptionTimeout(access, sizeof(byte) + sizeof(ushort) + sizeof(byte)); _port.ReceiveByteArray(responseBuffer, currentPosition, sizeof(byte) + sizeof(ushort) + sizeof(byte)); currentPosition += sizeof(byte) + sizeof(ushort) + sizeof(byte);							break;
 				// Long frame: header first, then the length from byte 1 plus checksum and stop
 				// byte.
-				case (byte)0x68: SetFrameReceptionTimeout(access, sizeof(byte) * 2 + sizeof(byte)); _port.ReceiveByteArray(responseBuffer, currentPosition, sizeof(byte) * 2 + sizeof(byte)); currentPosition += sizeof(byte) * 2 + sizeof(byte); SetFrameReceptionTimeout(access, responseBuffer[1]); _port.ReceiveByteArray(responseBuffer, currentPosition, responseBuffer[1] + sizeof(ushort)); currentPosition += responseBuffer[1] + sizeof(ushort);
+				case 0x68: SetFrameReceptionTimeout(access, sizeof(byte) * 2 + sizeof(byte)); _port.ReceiveByteArray(responseBuffer, currentPosition, sizeof(byte) * 2 + sizeof(byte)); currentPosition += sizeof(byte) * 2 + sizeof(byte); SetFrameReceptionTimeout(access, responseBuffer[1]); _port.ReceiveByteArray(responseBuffer, currentPosition, responseBuffer[1] + sizeof(ushort)); currentPosition += responseBuffer[1] + sizeof(ushort);
 					break;
 			}
 			byte[] response = new byte[currentPosition];
@@ -127,12 +127,12 @@ namespace Cynovan.Mbus
 			if (dataToSend != null)
 				Trace.WriteLine(BitConverter.ToString(dataToSend), "dataToSend");
 			if (Port != null)
-				Trace.WriteLine((object)Port.Port, "Port.Port");
+				Trace.WriteLine(Port.Port, "Port.Port");
 			else
 				Trace.WriteLine("null", "Port");
 			Trace.WriteLine(ExtraAnswerDelay.ToString(), "ExtraAnswerDelay");
 			Trace.WriteLine(ExtraFrameGap.ToString(), "ExtraFrameGap");
-			Trace.WriteLine((object)except, "exception");
+			Trace.WriteLine(except, "exception");
 			Trace.IndentLevel -= 1;
 		}
 
@@ -193,8 +193,7 @@ namespace Cynovan.Mbus
 					_dontSendBefore = Environment.TickCount + (int)NoRetryPeriod(access, expectedFrames);
 					if (expectedFrames != MbusFrameFormat.Empty)
 					{
-						byte[] receivedResponse = ReceiveResponse(access);
-						response.Frame = receivedResponse;
+						response.Frame = ReceiveResponse(access);
 					}
 					else
 					{

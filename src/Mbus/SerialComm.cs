@@ -82,7 +82,7 @@ namespace Cynovan.Mbus {
             }
             // Any parity other than None (odd, even, mark or space) costs exactly one extra bit on
             // the wire.
-            if ((int) Parity.None != (int) _port.Parity) {
+            if (Parity.None != _port.Parity) {
                 bits = bits + 1;
             }
             return bits;
@@ -235,7 +235,7 @@ namespace Cynovan.Mbus {
         protected void ThrowExceptionIfError(CommErrors selection) {
             CommErrors pendingErrors = this._errors & selection;
 
-            if ((CommErrors) 0 != pendingErrors) {
+            if (CommErrors.None != pendingErrors) {
                 // Only the reported bits are cleared, so errors of the other direction survive for
                 // their own check.
                 this._errors &= ~pendingErrors;              // turns off those bits
