@@ -61,8 +61,8 @@ namespace Cynovan.Obmetra.Agent {
         /// <param name="container">An XmlDocumentFragment to which a new task will
         /// be appended.</param>
         internal static void AddTask(XmlDocumentFragment container) {
-            AgentSelectorForm for_selector = new AgentSelectorForm();
-            Agent selectedAgent = for_selector.SelectAnAgent(_agentList);
+            AgentSelectorForm selector = new AgentSelectorForm();
+            Agent selectedAgent = selector.SelectAnAgent(_agentList);
 
             if (selectedAgent != null) {
                 selectedAgent.CreateTask(container);
@@ -139,14 +139,14 @@ namespace Cynovan.Obmetra.Agent {
                     /*
                      * we add the warning into the new Warnings element
                      */
-                    XmlElement wln = warningsElem.OwnerDocument.CreateElement("Warning");
+                    XmlElement newWarningElem = warningsElem.OwnerDocument.CreateElement("Warning");
 
-                    wln.SetAttribute("Code", ruleElem.GetAttribute("Code"));
+                    newWarningElem.SetAttribute("Code", ruleElem.GetAttribute("Code"));
                     // The caption belongs to the settings document, so it must be imported before
                     // it can join the task.
-                    wln.AppendChild(wln.OwnerDocument.ImportNode(ruleElem.SelectSingleNode("Caption"), true));
+                    newWarningElem.AppendChild(newWarningElem.OwnerDocument.ImportNode(ruleElem.SelectSingleNode("Caption"), true));
 
-                    warningsElem.AppendChild(wln);
+                    warningsElem.AppendChild(newWarningElem);
                 }
             }
 

@@ -113,9 +113,9 @@ namespace Cynovan.Obmetra.Agent
         /// </summary>
         protected virtual void ShowTaskProperties(XmlElement task, string xslStylesheet)
         {
-            if (Agency.CurrentPathForXsl != @"file://\Program Files\Cynovan916\")
+            if (Agency.CurrentPathForXsl != Agency.DefaultPathForXsl)
             {
-                xslStylesheet = xslStylesheet.Replace(@"file://\Program Files\Cynovan916\", Agency.CurrentPathForXsl);
+                xslStylesheet = xslStylesheet.Replace(Agency.DefaultPathForXsl, Agency.CurrentPathForXsl);
             }
 
             string html = Cynovan.Utils.ExtraXml.XslTransformation(task.OuterXml, xslStylesheet);

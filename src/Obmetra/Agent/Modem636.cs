@@ -81,7 +81,7 @@ namespace Cynovan.Obmetra.Agent
                 );
                 // The appended 0x00 is a placeholder. It is replaced by the current flags with bit
                 // 0x02 set, so the other flags are kept.
-                userData[userData.Length - 1] = (byte)((byte)flags | 0x02);
+                userData[userData.Length - 1] = (byte)(flags | ParameterFlags636.LedsStateInBusyFrame);
             }
             _modem.SendUserData(userData);
         }

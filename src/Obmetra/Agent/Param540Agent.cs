@@ -59,7 +59,7 @@ namespace Cynovan.Obmetra.Agent {
 					if (param.TryGetString("Medium", out medium))
 						data = ByteArray.Concat(
 							data,
-							new byte[] { 0x05, (byte) 0x03, (byte) (0x3E + (0x04 - channel) * 50), 0x40 },			// Medium, channel 4 at 0x3E
+							new byte[] { 0x05, 0x03, (byte) (0x3E + (0x04 - channel) * 50), 0x40 },			// Medium, channel 4 at 0x3E
 							Encoding.ASCII.GetBytes(medium.PadRight(3).Substring(0, 3))	// 3 letter code, extra chars is cutoffed, missing chars is filled with space
 						);
 					if (param.TryGetString("Unit", out unit))

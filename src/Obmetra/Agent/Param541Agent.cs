@@ -46,24 +46,24 @@ namespace Cynovan.Obmetra.Agent
         protected override void ParametrizeDevice(XmlElement task)
         {
             AgentParameter parameters = new AgentParameter((XmlElement)task.SelectSingleNode("Param"));
-            byte[] bytes = new byte[] { (byte)0x51 };
+            byte[] bytes = new byte[] { 0x51 };
 
             uint password;
             if (parameters.TryGetUInt32("Password", out password))
             {
-                bytes = ByteArray.Concat(new byte[][] { bytes, new byte[] { (byte)0x0c, (byte)0xfd, (byte)0x13 }, MbusConverter.UInt64ToBcd(password, 4) });
+                bytes = ByteArray.Concat(new byte[][] { bytes, new byte[] { 0x0c, 0xfd, 0x13 }, MbusConverter.UInt64ToBcd(password, 4) });
             }
 
             uint idNumber;
             if (parameters.TryGetUInt32("IdNumber", out idNumber))
             {
-                bytes = ByteArray.Concat(new byte[][] { bytes, new byte[] { (byte)0x0c, (byte)0x79 }, MbusConverter.UInt64ToBcd(idNumber, 4) });
+                bytes = ByteArray.Concat(new byte[][] { bytes, new byte[] { 0x0c, 0x79 }, MbusConverter.UInt64ToBcd(idNumber, 4) });
             }
 
             DateTime setDay;
             if (parameters.TryGetMonthDay("SetDay", out setDay))
             {
-                bytes = ByteArray.Concat(new byte[][] { bytes, new byte[] { (byte)0x42, (byte)0x6c }, MbusConverter.DateTimeToDateG(setDay) });
+                bytes = ByteArray.Concat(new byte[][] { bytes, new byte[] { 0x42, 0x6c }, MbusConverter.DateTimeToDateG(setDay) });
             }
 
             bytes = ByteArray.Concat(bytes, Switches(parameters, 0, SwitchNames, SwitchCodes));
@@ -76,13 +76,13 @@ namespace Cynovan.Obmetra.Agent
 
                 if (counter.TryGetUInt32("IdNumber", out idNumber))
                 {
-                    bytes = ByteArray.Concat(Dib(bytes, subunit, 0x0c), new byte[] { (byte)0x79 }, MbusConverter.UInt64ToBcd(idNumber, 4));
+                    bytes = ByteArray.Concat(Dib(bytes, subunit, 0x0c), new byte[] { 0x79 }, MbusConverter.UInt64ToBcd(idNumber, 4));
                 }
 
                 uint medium;
                 if (counter.TryGetUInt32("Medium", out medium))
                 {
-                    bytes = ByteArray.Concat(Dib(bytes, subunit, 0x01), new byte[] { (byte)0xfd, (byte)0x09 }, MbusConverter.UInt64ToIntBin(medium, 1));
+                    bytes = ByteArray.Concat(Dib(bytes, subunit, 0x01), new byte[] { 0xfd, 0x09 }, MbusConverter.UInt64ToIntBin(medium, 1));
                 }
 
                 double value;
@@ -100,7 +100,7 @@ namespace Cynovan.Obmetra.Agent
 
                 if (counter.TryGetDouble("PulseFactor", out value))
                 {
-                    bytes = ByteArray.Concat(Dib(bytes, subunit, 0x0a), new byte[] { Param541TaskEditorForm.PulseFactorFirstVif[unit], (byte)0x28 },
+                    bytes = ByteArray.Concat(Dib(bytes, subunit, 0x0a), new byte[] { Param541TaskEditorForm.PulseFactorFirstVif[unit], 0x28 },
                         MbusConverter.UInt64ToBcd((ulong)Math.Round(value / Param541TaskEditorForm.PulseFactorResolution[unit]), 2));
                 }
 
@@ -133,20 +133,20 @@ namespace Cynovan.Obmetra.Agent
 
             if (parameters.GetAction("AdjustClock"))
             {
-                result = ByteArray.Concat(new byte[][] { result, new byte[] { (byte)0x04, (byte)0x6D }, MbusConverter.DateTimeToDateTimeF(ExtraDateTime.StandardTimeNow) });
+                result = ByteArray.Concat(new byte[][] { result, new byte[] { 0x04, 0x6D }, MbusConverter.DateTimeToDateTimeF(ExtraDateTime.StandardTimeNow) });
             }
 
             uint newPassword;
             if (parameters.TryGetUInt32("NewPassword", out newPassword))
             {
-                result = ByteArray.Concat(new byte[][] { result, new byte[] { (byte)0x4c, (byte)0xfd, (byte)0x13 }, MbusConverter.UInt64ToBcd(newPassword, 4) });
+                result = ByteArray.Concat(new byte[][] { result, new byte[] { 0x4c, 0xfd, 0x13 }, MbusConverter.UInt64ToBcd(newPassword, 4) });
             }
 
             if (result.Length == 0)
             {
                 return null;
             }
-            return ByteArray.Concat(new byte[][] { new byte[] { (byte)0x51 }, result });
+            return ByteArray.Concat(new byte[][] { new byte[] { 0x51 }, result });
         }
 
         #endregion
@@ -169,7 +169,7 @@ namespace Cynovan.Obmetra.Agent
             {
                 if (parameters.TryGetInt32(names[i], out value))
                 {
-                    bytes = ByteArray.Concat(Dib(bytes, subunit, 0x01), new byte[] { (byte)0xff, (byte)0xff, codes[i], (byte)value });
+                    bytes = ByteArray.Concat(Dib(bytes, subunit, 0x01), new byte[] { 0xff, 0xff, codes[i], (byte)value });
                 }
             }
             return bytes;

@@ -62,7 +62,7 @@ namespace Cynovan.Obmetra.Agent
         {
             DeviceEntry636 device = base.LoadDeviceEntryFromXml(task);
             device.SecondaryAddress.Version = 0x10;
-            device.SecondaryAddress.DeviceType = 0x08;
+            device.SecondaryAddress.DeviceType = (byte)MbusDeviceType.HeatCostAllocator;
             device.RadioDeviceType = 0x05;
             device.Options |= 0x31;
             return device;

@@ -38,7 +38,7 @@ namespace Cynovan.Obmetra.Agent
             // Fixes the secondary address to the only version and device type that
             // IsSupportedDevice accepts (0x16 and 8), whatever the task XML holds.
             deviceEntry.SecondaryAddress.Version = 0x16;
-            deviceEntry.SecondaryAddress.DeviceType = 8;
+            deviceEntry.SecondaryAddress.DeviceType = (byte)MbusDeviceType.HeatCostAllocator;
             deviceEntry.RadioDeviceType = 6;
             // Sets bits 0x01 and 0x10. Each later step then sets or clears only bit 0x10, so bit
             // 0x01 stays set.
@@ -84,7 +84,7 @@ namespace Cynovan.Obmetra.Agent
             // Only manufacturer "SON", device type 8 and version exactly 0x16 qualify. A missing
             // record means the device is not supported.
             return (manufacturer != null && deviceType != null && version != null &&
-                manufacturer.AsString.Equals("SON") && deviceType.AsFloat == 8 && version.AsFloat >= 0x16 && version.AsFloat <= 0x16);
+                manufacturer.AsString.Equals("SON") && deviceType.AsFloat == (byte)MbusDeviceType.HeatCostAllocator && version.AsFloat >= 0x16 && version.AsFloat <= 0x16);
         }
 
         // Parametrize the device
@@ -93,7 +93,7 @@ namespace Cynovan.Obmetra.Agent
             AgentParameter parameters = new AgentParameter((XmlElement)task.SelectSingleNode("Param"));
             // Every frame starts with 0x51. Each block below is appended only when its parameter
             // is present, so an empty task still sends this single byte.
-            byte[] bytes = new byte[] { (byte)0x51 };
+            byte[] bytes = new byte[] { 0x51 };
 
             // Test password and access right level
             uint password;
@@ -101,7 +101,7 @@ namespace Cynovan.Obmetra.Agent
             {
                 // Four BCD bytes hold eight decimal digits. This matches the 0..99999999 range the
                 // options form enforces.
-                bytes = ByteArray.Concat(new byte[][] { bytes, new byte[] { (byte)0x0c, (byte)0xfd, (byte)0x13 }, MbusConverter.UInt64ToBcd(password, 4) });
+                bytes = ByteArray.Concat(new byte[][] { bytes, new byte[] { 0x0c, 0xfd, 0x13 }, MbusConverter.UInt64ToBcd(password, 4) });
             }
 
             double kcFactor, kqFactor;
@@ -112,11 +112,11 @@ namespace Cynovan.Obmetra.Agent
                 // factors reset to 1 rather than to 0.
                 if (kcFactor == 0 && kqFactor == 0)
                 {
-                    bytes = ByteArray.Concat(new byte[][] { bytes, new byte[] { (byte)0x01, (byte)0xff, (byte)0xff, (byte)0x21, (byte)0x00 }, new byte[] { (byte)0x05, (byte)0xff, (byte)0x2D }, MbusConverter.DoubleToReal(1, 4), new byte[] { (byte)0x85, (byte)0x20, (byte)0xff, (byte)0x2D }, MbusConverter.DoubleToReal(1, 4) });
+                    bytes = ByteArray.Concat(new byte[][] { bytes, new byte[] { 0x01, 0xff, 0xff, 0x21, 0x00 }, new byte[] { 0x05, 0xff, 0x2D }, MbusConverter.DoubleToReal(1, 4), new byte[] { 0x85, 0x20, 0xff, 0x2D }, MbusConverter.DoubleToReal(1, 4) });
                 }
                 else
                 {
-                    bytes = ByteArray.Concat(new byte[][] { bytes, new byte[] { (byte)0x01, (byte)0xff, (byte)0xff, (byte)0x21, (byte)0x01 }, new byte[] { (byte)0x05, (byte)0xff, (byte)0x2D }, MbusConverter.DoubleToReal(kcFactor, 4), new byte[] { (byte)0x85, (byte)0x20, (byte)0xff, (byte)0x2D }, MbusConverter.DoubleToReal(kqFactor, 4) });
+                    bytes = ByteArray.Concat(new byte[][] { bytes, new byte[] { 0x01, 0xff, 0xff, 0x21, 0x01 }, new byte[] { 0x05, 0xff, 0x2D }, MbusConverter.DoubleToReal(kcFactor, 4), new byte[] { 0x85, 0x20, 0xff, 0x2D }, MbusConverter.DoubleToReal(kqFactor, 4) });
                 }
             }
 
@@ -124,14 +124,14 @@ namespace Cynovan.Obmetra.Agent
             DateTime setDay;
             if (parameters.TryGetMonthDay("SetDay", out setDay))
             {
-                bytes = ByteArray.Concat(new byte[][] { bytes, new byte[] { (byte)0x42, (byte)0x6c }, MbusConverter.DateTimeToDateG(setDay) });
+                bytes = ByteArray.Concat(new byte[][] { bytes, new byte[] { 0x42, 0x6c }, MbusConverter.DateTimeToDateG(setDay) });
             }
 
             int skipNextSetDay;
             if (parameters.TryGetInt32("SkipNextSetDay", out skipNextSetDay))
             {
                 // Any non-zero value is sent as 1 and zero as 0.
-                bytes = ByteArray.Concat(new byte[][] { bytes, new byte[] { (byte)0x01, (byte)0xff, (byte)0x40, (byte)0x00, Convert.ToByte(skipNextSetDay != 0) } });
+                bytes = ByteArray.Concat(new byte[][] { bytes, new byte[] { 0x01, 0xff, 0x40, 0x00, Convert.ToByte(skipNextSetDay != 0) } });
             }
 
             // Start zeroing mode
@@ -142,10 +142,10 @@ namespace Cynovan.Obmetra.Agent
                 switch (zeroingMode)
                 {
                     case 0: // Zero sign change
-                        bytes = ByteArray.Concat(new byte[][] { bytes, new byte[] { (byte)0x01, (byte)0xff, (byte)0xff, (byte)0x23, (byte)0x00 } });
+                        bytes = ByteArray.Concat(new byte[][] { bytes, new byte[] { 0x01, 0xff, 0xff, 0x23, 0x00 } });
                         break;
                     case 2: // No zero sign change
-                        bytes = ByteArray.Concat(new byte[][] { bytes, new byte[] { (byte)0x01, (byte)0xff, (byte)0xff, (byte)0x23, (byte)0x01 } });
+                        bytes = ByteArray.Concat(new byte[][] { bytes, new byte[] { 0x01, 0xff, 0xff, 0x23, 0x01 } });
                         break;
                 }
             }
@@ -157,10 +157,10 @@ namespace Cynovan.Obmetra.Agent
                 switch (measurementPrinciple)
                 {
                     case 0: // Volumetric
-                        bytes = ByteArray.Concat(new byte[][] { bytes, new byte[] { (byte)0x01, (byte)0xff, (byte)0xff, (byte)0x20, (byte)0x02 } });
+                        bytes = ByteArray.Concat(new byte[][] { bytes, new byte[] { 0x01, 0xff, 0xff, 0x20, 0x02 } });
                         break;
                     case 1: // Volumetric and energetic
-                        bytes = ByteArray.Concat(new byte[][] { bytes, new byte[] { (byte)0x01, (byte)0xff, (byte)0xff, (byte)0x20, (byte)0x01 } });
+                        bytes = ByteArray.Concat(new byte[][] { bytes, new byte[] { 0x01, 0xff, 0xff, 0x20, 0x01 } });
                         break;
                 }
             }
@@ -172,14 +172,14 @@ namespace Cynovan.Obmetra.Agent
                 switch (summerPeriod)
                 {
                     case 0:
-                        bytes = ByteArray.Concat(new byte[][] { bytes, new byte[] { (byte)0x82, (byte)0x30, (byte)0x6c }, MbusConverter.DateTimeToDateG(SummerPeriodDisabled), new byte[] { (byte)0x82, (byte)0x80, (byte)0x10, (byte)0x6c }, MbusConverter.DateTimeToDateG(SummerPeriodDisabled) });
+                        bytes = ByteArray.Concat(new byte[][] { bytes, new byte[] { 0x82, 0x30, 0x6c }, MbusConverter.DateTimeToDateG(SummerPeriodDisabled), new byte[] { 0x82, 0x80, 0x10, 0x6c }, MbusConverter.DateTimeToDateG(SummerPeriodDisabled) });
                         break;
                     case 1:
                         DateTime winterStart, summerStart;
                         // If either date is missing, mode 1 silently sends no summer period block.
                         if (parameters.TryGetDate("SummerPeriod/@WinterStart", out winterStart) && parameters.TryGetDate("SummerPeriod/@SummerStart", out summerStart))
                         {
-                            bytes = ByteArray.Concat(new byte[][] { bytes, new byte[] { (byte)0x82, (byte)0x30, (byte)0x6c }, MbusConverter.DateTimeToDateG(winterStart), new byte[] { (byte)0x82, (byte)0x80, (byte)0x10, (byte)0x6c }, MbusConverter.DateTimeToDateG(summerStart) });
+                            bytes = ByteArray.Concat(new byte[][] { bytes, new byte[] { 0x82, 0x30, 0x6c }, MbusConverter.DateTimeToDateG(winterStart), new byte[] { 0x82, 0x80, 0x10, 0x6c }, MbusConverter.DateTimeToDateG(summerStart) });
                         }
                         break;
                 }
@@ -189,7 +189,7 @@ namespace Cynovan.Obmetra.Agent
             if (parameters.TryGetInt32("SuppressSummerCounting", out suppressSummerCounting))
             {
                 // The trailing 0x00 is a placeholder that the next line replaces.
-                bytes = ByteArray.Concat(new byte[][] { bytes, new byte[] { (byte)0x81, (byte)0x80, (byte)0x10, (byte)0xff, (byte)0xff, (byte)0x1e, (byte)0x00 } });
+                bytes = ByteArray.Concat(new byte[][] { bytes, new byte[] { 0x81, 0x80, 0x10, 0xff, 0xff, 0x1e, 0x00 } });
                 // Writes 1 for any non-zero value, or 0 otherwise, into the last byte of the block
                 // just appended.
                 bytes[bytes.Length - 1] = Convert.ToByte(suppressSummerCounting != 0);
@@ -199,7 +199,7 @@ namespace Cynovan.Obmetra.Agent
             DateTime startCountingDate;
             if (parameters.TryGetDate("StartCountingDate", out startCountingDate))
             {
-                bytes = ByteArray.Concat(new byte[][] { bytes, new byte[] { (byte)0x82, (byte)0xb0, (byte)0x10, (byte)0x6c }, MbusConverter.DateTimeToDateG(startCountingDate) });
+                bytes = ByteArray.Concat(new byte[][] { bytes, new byte[] { 0x82, 0xb0, 0x10, 0x6c }, MbusConverter.DateTimeToDateG(startCountingDate) });
             }
 
             // Is there an action to perform?
@@ -207,7 +207,7 @@ namespace Cynovan.Obmetra.Agent
             {
                 // Sends fixed values, including the date 2000-01-01, in place of values from the
                 // task.
-                bytes = ByteArray.Concat(new byte[][] { bytes, new byte[] { (byte)0x83, (byte)0x10, (byte)0xfd, (byte)0x31, (byte)0x00, (byte)0x00, (byte)0x00 }, new byte[] { (byte)0x82, (byte)0x10, (byte)0x6c }, MbusConverter.DateTimeToDateG(new DateTime(2000, 1, 1)), new byte[] { (byte)0x81, (byte)0x10, (byte)0xfd, (byte)0x61, (byte)0x00 } });
+                bytes = ByteArray.Concat(new byte[][] { bytes, new byte[] { 0x83, 0x10, 0xfd, 0x31, 0x00, 0x00, 0x00 }, new byte[] { 0x82, 0x10, 0x6c }, MbusConverter.DateTimeToDateG(new DateTime(2000, 1, 1)), new byte[] { 0x81, 0x10, 0xfd, 0x61, 0x00 } });
             }
 
             double costPerUnit;
@@ -219,7 +219,7 @@ namespace Cynovan.Obmetra.Agent
             int aesEncryption;
             if (parameters.TryGetInt32("AesEncryption", out aesEncryption))
             {
-                bytes = ByteArray.Concat(new byte[][] { bytes, new byte[] { (byte)0x01, (byte)0xff, (byte)0xff, (byte)0x39, (byte)0x00 } });
+                bytes = ByteArray.Concat(new byte[][] { bytes, new byte[] { 0x01, 0xff, 0xff, 0x39, 0x00 } });
                 // Overwrites the placeholder byte with 0 or 1, as above.
                 bytes[bytes.Length - 1] = Convert.ToByte(aesEncryption != 0);
             }
@@ -232,7 +232,7 @@ namespace Cynovan.Obmetra.Agent
                 // without error.
                 if (ByteArray.TryParse(aesKeyStr.Trim().ToUpper(), out key, 16, 16))
                 {
-                    bytes = ByteArray.Concat(new byte[][] { bytes, new byte[] { (byte)0x0d, (byte)0xfd, (byte)0x19, (byte)0xf0 }, key });
+                    bytes = ByteArray.Concat(new byte[][] { bytes, new byte[] { 0x0d, 0xfd, 0x19, 0xf0 }, key });
                 }
             }
 
@@ -276,13 +276,13 @@ namespace Cynovan.Obmetra.Agent
             if (parameters.GetAction("AdjustClock"))
             {
                 // Uses the current standard time, not daylight saving time.
-                result = ByteArray.Concat(new byte[][] { result, new byte[] { (byte)0x04, (byte)0x6D }, MbusConverter.DateTimeToDateTimeF(ExtraDateTime.StandardTimeNow) });
+                result = ByteArray.Concat(new byte[][] { result, new byte[] { 0x04, 0x6D }, MbusConverter.DateTimeToDateTimeF(ExtraDateTime.StandardTimeNow) });
             }
 
             uint newPassword;
             if (parameters.TryGetUInt32("NewPassword", out newPassword))
             {
-                result = ByteArray.Concat(new byte[][] { result, new byte[] { (byte)0x4c, (byte)0xfd, (byte)0x13 }, MbusConverter.UInt64ToBcd(newPassword, 4) });
+                result = ByteArray.Concat(new byte[][] { result, new byte[] { 0x4c, 0xfd, 0x13 }, MbusConverter.UInt64ToBcd(newPassword, 4) });
             }
 
             int daysOfMonthwithRadioEnabled;
@@ -290,15 +290,15 @@ namespace Cynovan.Obmetra.Agent
             // ignored without error.
             if (parameters.TryGetInt32("DaysOfMonthWithRadioEnabled", out daysOfMonthwithRadioEnabled) && daysOfMonthwithRadioEnabled >= 1 && daysOfMonthwithRadioEnabled <= 255)
             {
-                result = ByteArray.Concat(new byte[][] { result, new byte[] { (byte)0x8D, (byte)0x20, (byte)0xfd, (byte)0x76, (byte)0xe7, (byte)0xc0, (byte)0xff, (byte)0x03, (byte)0xfe, (byte)0xfe, (byte)0x1f, (byte)0x00 } });
+                result = ByteArray.Concat(new byte[][] { result, new byte[] { 0x8D, 0x20, 0xfd, 0x76, 0xe7, 0xc0, 0xff, 0x03, 0xfe, 0xfe, 0x1f, 0x00 } });
                 // Replaces the trailing 0x00 placeholder with the day count.
                 result[result.Length - 1] = (byte)daysOfMonthwithRadioEnabled;
             }
 
             // Always appended, even when no other final parameter is set, so the frame is never
             // empty.
-            result = ByteArray.Concat(new byte[][] { result, new byte[] { (byte)0x0c, (byte)0xfd, (byte)0x13, (byte)0xff, (byte)0xff, (byte)0xff, (byte)0xff } });
-            result = ByteArray.Concat(new byte[][] { new byte[] { (byte)0x51 }, result }); // 0x51 => SND_UD on primary address
+            result = ByteArray.Concat(new byte[][] { result, new byte[] { 0x0c, 0xfd, 0x13, 0xff, 0xff, 0xff, 0xff } });
+            result = ByteArray.Concat(new byte[][] { new byte[] { 0x51 }, result }); // 0x51 => SND_UD on primary address
             return result;
         }
 

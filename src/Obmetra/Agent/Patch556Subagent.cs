@@ -21,7 +21,7 @@ namespace Cynovan.Obmetra.Agent
             // Fixes the secondary address version and device type, and the radio device type, for
             // every task. The values stored in the task XML are not used for these fields.
             deviceEntry.SecondaryAddress.Version = 16;
-            deviceEntry.SecondaryAddress.DeviceType = 8;
+            deviceEntry.SecondaryAddress.DeviceType = (byte)MbusDeviceType.HeatCostAllocator;
             deviceEntry.RadioDeviceType = 5;
             // ORs in the bits 0x31 and keeps the option bits already set.
             deviceEntry.Options = (byte) (deviceEntry.Options | 0x31);

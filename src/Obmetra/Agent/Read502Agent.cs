@@ -1,5 +1,6 @@
 namespace Cynovan.Obmetra.Agent {
 	using System.Xml;
+	using Cynovan.Mbus;
 
 	/// <summary>
 	/// Reads a 502-type device, whose subcode comes straight from the reading type.
@@ -21,7 +22,7 @@ namespace Cynovan.Obmetra.Agent {
 		protected override DeviceEntry636 LoadDeviceEntryFromXml(XmlElement task) {
 			DeviceEntry636 result = base.LoadDeviceEntryFromXml(task);
 			result.SecondaryAddress.Version = 4;
-			result.SecondaryAddress.DeviceType = 8;
+			result.SecondaryAddress.DeviceType = (byte)MbusDeviceType.HeatCostAllocator;
 			result.RadioDeviceType = 0;
 			// ReadingType holds 0 or 1 as the editor saves it, so the subcode is the
 			// compact-reading flag; a missing node or non-numeric text throws here.

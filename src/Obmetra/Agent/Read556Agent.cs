@@ -1,6 +1,7 @@
 namespace Cynovan.Obmetra.Agent {
 	using System;
 	using System.Xml;
+	using Cynovan.Mbus;
 
 	/// <summary>
 	/// Reads a 556-type device and then runs a patch step on it.
@@ -30,7 +31,7 @@ namespace Cynovan.Obmetra.Agent {
 		protected override DeviceEntry636 LoadDeviceEntryFromXml(XmlElement task) {
 			DeviceEntry636 result = base.LoadDeviceEntryFromXml(task);
 			result.SecondaryAddress.Version = 16;
-			result.SecondaryAddress.DeviceType = 8;
+			result.SecondaryAddress.DeviceType = (byte)MbusDeviceType.HeatCostAllocator;
 			result.RadioDeviceType = 5;
 			// ORing keeps the clock-update bit the base may have set.
 			result.Options |= 0x31;

@@ -1,6 +1,7 @@
 namespace Cynovan.Obmetra.Agent {
 	using System;
 	using System.Xml;
+	using Cynovan.Mbus;
 
 	/// <summary>
 	/// Reads a 566-type device whose subcode and frame count depend on the chosen data.
@@ -13,7 +14,7 @@ namespace Cynovan.Obmetra.Agent {
 		protected override DeviceEntry636 LoadDeviceEntryFromXml(XmlElement task) {
 			DeviceEntry636 result = base.LoadDeviceEntryFromXml(task);
 			result.SecondaryAddress.Version = 22;
-			result.SecondaryAddress.DeviceType = 8;
+			result.SecondaryAddress.DeviceType = (byte)MbusDeviceType.HeatCostAllocator;
 			result.RadioDeviceType = 7;
 			result.Options |= 0x10;
 			// The editor offers 1, 2 and 3 only; 0x51 to 0x63 come only from task XML written
