@@ -23,9 +23,9 @@ namespace Cynovan.Obmetra.Agent
         {
             _agentListBox.Items.Clear();
             StartPosition = FormStartPosition.CenterParent;
-            foreach (Agent wiz in list)
+            foreach (Agent agent in list)
             {
-                _agentListBox.Items.Add(wiz);
+                _agentListBox.Items.Add(agent);
             }
             _agentListBox.SetSelected(0, true);
             if (ShowDialog() == DialogResult.OK)

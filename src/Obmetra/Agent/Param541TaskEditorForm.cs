@@ -124,19 +124,13 @@ namespace Cynovan.Obmetra.Agent
 
 		public Param541TaskEditorForm()
 		{
-      // Maps positions 0, 1 and 2 to -1, 0 and 1. The unset middle element stays 0.
-      int[] i3 = new int[3];
-      i3[0] = -1;
-      i3[2] = 1;
-			ThreeStatesConversion = i3;
+			// Maps positions 0, 1 and 2 to -1, 0 and 1.
+			ThreeStatesConversion = new[] {-1, 0, 1};
 			// The stored medium codes are not in order; position 4 stores 7 and position 5 stores
 			// 6.
 			MediumConversion = new[] {-1, 2, 3, 4, 7, 6};
 			ReversalCountingConversion = new[] {-1, 0, 1, 2};
-      int[] i = new int[3];
-      i[0] = -1;
-      i[2] = 1;
-			SwitchConversion = i;
+			SwitchConversion = new[] {-1, 0, 1};
 			InitialValueUnit = new[] {"?", "m³", "m³", "m³", "m³", "kWh", "kWh", "kWh", "kWh", "MWh"};
 			InitialValueFormat = new[] {"G", "F3", "F2", "F1", "F0", "F3", "F2", "F1", "F0", "F2"};
 			PulseFactorUnit = new[] {"?", "ℓ", "ℓ", "ℓ", "m³", "Wh", "Wh", "Wh", "kWh", "kWh"};
@@ -262,8 +256,7 @@ namespace Cynovan.Obmetra.Agent
 			Cynovan.Utils.Gui.Validate.WarnIfOutOfRange(_pulseFactor1, PulseFactorResolution[_unit1.SelectedIndex], PulseFactorResolution[_unit1.SelectedIndex]*9999, _pulseFactor1Label.Text, _unit1.SelectedIndex == 0, e);
 			if ((!e.Cancel) && (_unit1.SelectedIndex != 0))
 			{
-				double d = Double.Parse(_pulseFactor1.Text);
-				_pulseFactor1.Text = d.ToString(PulseFactorFormat[_unit1.SelectedIndex]);
+				_pulseFactor1.Text = Double.Parse(_pulseFactor1.Text).ToString(PulseFactorFormat[_unit1.SelectedIndex]);
 			}
 		}
 
@@ -272,8 +265,7 @@ namespace Cynovan.Obmetra.Agent
 			Cynovan.Utils.Gui.Validate.WarnIfOutOfRange(_pulseFactor2, PulseFactorResolution[_unit2.SelectedIndex], PulseFactorResolution[_unit2.SelectedIndex]*9999, _pulseFactor2Label.Text, _unit2.SelectedIndex == 0, e);
 			if ((!e.Cancel) && (_unit2.SelectedIndex != 0))
 			{
-				double d = Double.Parse(_pulseFactor2.Text);
-				_pulseFactor2.Text = d.ToString(PulseFactorFormat[_unit2.SelectedIndex]);
+				_pulseFactor2.Text = Double.Parse(_pulseFactor2.Text).ToString(PulseFactorFormat[_unit2.SelectedIndex]);
 			}
 		}
 
@@ -310,12 +302,10 @@ namespace Cynovan.Obmetra.Agent
 			_initialValueReversalUnit.Enabled = enabled;
 			if (enabled)
 			{
-      	int i = 0;
-        _initialValue1.Text = i.ToString(InitialValueFormat[_unit1.SelectedIndex]);
+				_initialValue1.Text = 0.ToString(InitialValueFormat[_unit1.SelectedIndex]);
 				// The default pulse factor is 1000 resolution steps. For 0.01 that is 10, shown as
 				// "10.00".
-				double d = PulseFactorResolution[_unit1.SelectedIndex] * 1000;
-				_pulseFactor1.Text = d.ToString(PulseFactorFormat[_unit1.SelectedIndex]);
+				_pulseFactor1.Text = (PulseFactorResolution[_unit1.SelectedIndex] * 1000).ToString(PulseFactorFormat[_unit1.SelectedIndex]);
 			}
 			else
 			{
@@ -339,10 +329,8 @@ namespace Cynovan.Obmetra.Agent
 			_pulseFactor2Unit.Enabled = enabled;
 			if (enabled)
 			{
-      	int i = 0;
-        _initialValue2.Text = i.ToString(InitialValueFormat[_unit2.SelectedIndex]);
-				double d = PulseFactorResolution[_unit2.SelectedIndex] * 1000;
-				_pulseFactor2.Text = d.ToString(PulseFactorFormat[_unit2.SelectedIndex]);
+				_initialValue2.Text = 0.ToString(InitialValueFormat[_unit2.SelectedIndex]);
+				_pulseFactor2.Text = (PulseFactorResolution[_unit2.SelectedIndex] * 1000).ToString(PulseFactorFormat[_unit2.SelectedIndex]);
 			}
 			else
 			{
@@ -566,8 +554,7 @@ namespace Cynovan.Obmetra.Agent
 		{
 			task.SetAttribute("Caption", _taskTitle.Text);
 			// The radio address is stored as 8 digits with leading zeros; 42 becomes "00000042".
-			var value = Convert.ToInt32(_radioAddress.Text);
-			task.SelectSingleNode("Param/RadioAddr").InnerText = value.ToString("D8");
+			task.SelectSingleNode("Param/RadioAddr").InnerText = Convert.ToInt32(_radioAddress.Text).ToString("D8");
 
 			var param = new AgentParameter((XmlElement) task.SelectSingleNode("Param"));
 			param.SetUInt32("Password", _password.Text, "D8");

@@ -439,15 +439,14 @@ namespace Cynovan.Obmetra.Agent {
 			parameter.SetAction("ResetFraudDuration", _resetFraudDuration.Checked);
 			parameter.SetIndex("ZeroingMode", _zeroingMode.SelectedIndex, ZeroingModeConversion, 0);
 			parameter.SetIndex("StoragePeriod", _storagePeriod.SelectedIndex, ThreeStatesConversion, 0);
-			// The returned element is the SleepMode element, and UntilDate is set on it below.
 			// Option 1 writes the sentinel date so LoadTaskInfo can recognise it.
-			summerPeriod = parameter.SetAction("SleepMode", _sleepMode.SelectedIndex != 0);
+			XmlElement sleepMode = parameter.SetAction("SleepMode", _sleepMode.SelectedIndex != 0);
 			switch (_sleepMode.SelectedIndex) {
 				case 1:
-					summerPeriod.SetAttribute("UntilDate", SleepUntilButtonPressed.ToString(parameter.IsoDateFormat, DateTimeFormatInfo.InvariantInfo));
+					sleepMode.SetAttribute("UntilDate", SleepUntilButtonPressed.ToString(parameter.IsoDateFormat, DateTimeFormatInfo.InvariantInfo));
 					break;
 				case 2:
-					summerPeriod.SetAttribute("UntilDate", _untilDate.Value.ToString(parameter.IsoDateFormat, DateTimeFormatInfo.InvariantInfo));
+					sleepMode.SetAttribute("UntilDate", _untilDate.Value.ToString(parameter.IsoDateFormat, DateTimeFormatInfo.InvariantInfo));
 					break;
 			}
 			// P4

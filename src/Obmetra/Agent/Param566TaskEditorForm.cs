@@ -238,7 +238,7 @@ namespace Cynovan.Obmetra.Agent
             {
                 // A stored start date equal to SleepUntilButtonPressed means option 1. Any other
                 // date means option 2 with that date.
-                if (start.Equals(new DateTime(2000, 1, 1)))
+                if (start.Equals(SleepUntilButtonPressed))
                 {
                     _startCountingDate.SelectedIndex = 1;
                 }
@@ -509,7 +509,7 @@ namespace Cynovan.Obmetra.Agent
             // The password must be between 0 and 99,999,999, which is the largest value that fits
             // the eight-digit D8 format used on save.
             Cynovan.Utils.Gui.Validate.WarnIfOutOfRange(
-                _password, 0.0, 9.9999999E+7, _passwordLabel.Text, false, e);
+                _password, 0.0, 99999999.0, _passwordLabel.Text, false, e);
         }
 
         private void _displayScale_SelectedIndexChanged(object sender, EventArgs e)
@@ -740,7 +740,7 @@ namespace Cynovan.Obmetra.Agent
             if (_changePassword.Checked)
             {
                 Cynovan.Utils.Gui.Validate.WarnIfOutOfRange(
-                    _newPassword, 0.0, 9.9999999E+7, _changePassword.Text, false, e);
+                    _newPassword, 0.0, 99999999.0, _changePassword.Text, false, e);
                 if (e.Cancel)
                 {   // New password invalid or empty
                     return;

@@ -182,12 +182,11 @@ namespace Cynovan.Obmetra.Agent
 			{
 				// The warning is shown only when a warning value is configured. If either number
 				// fails to parse, the exception is swallowed and the dialog closes with OK.
-				string path = Settings.GetString("/Settings/WarningValue");
-				if (path.Length > 0)
+				string warningValueText = Settings.GetString("/Settings/WarningValue");
+				if (warningValueText.Length > 0)
 				{
-					double warningValue = double.Parse(path);
-					string val = this._initialValue.Text;
-					double currentValue = double.Parse(val);
+					double warningValue = double.Parse(warningValueText);
+					double currentValue = double.Parse(this._initialValue.Text);
 
 					// This check is strictly greater than, so a start value equal to the warning
 					// level raises no prompt.
@@ -195,7 +194,7 @@ namespace Cynovan.Obmetra.Agent
 					{
 						string strWarning = "Der Startwert von " +
 							currentValue + " m³ übersteigt die Warnstufe von " +
-							path + " m³.\r\nVorgang fortsetzen?";
+							warningValueText + " m³.\r\nVorgang fortsetzen?";
 
 						DialogResult result = MessageBox.Show(strWarning, "Warnung",
 							MessageBoxButtons.YesNo);

@@ -235,11 +235,10 @@ namespace Cynovan.Obmetra.Agent
 
 		private void TaskEditorForm_Closing(object sender, System.ComponentModel.CancelEventArgs e)
 		{
-			bool cancel = e.Cancel;
 			// Validation is rerun on close because the Validating event does not fire if the user
 			// presses Enter without leaving the field. Setting e.Cancel keeps the dialog open. A
 			// cancelled dialog saves nothing, so it is not checked.
-			if (!cancel && DialogResult != DialogResult.Cancel)
+			if (!e.Cancel && DialogResult != DialogResult.Cancel)
 			{
 				_radioAddress_Validating(_radioAddress, e);
 			}

@@ -454,5 +454,5 @@ namespace Cynovan.Obmetra.Gui
 		}
 
 		#endregion
-	} // Obmetra.Gui/OptionsForm
+	}
 }
