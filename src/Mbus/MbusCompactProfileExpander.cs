@@ -10,18 +10,18 @@ namespace Cynovan.Mbus
     int _block;
     MbusRecordCompactProfileWithRegisters _compact;
     MbusDataDirections _direction;
-    MbusDecoder _extractMbusRecord;
+    MbusDecoder _decoder;
     string _manufacturer;
     MbusRecordList _recordList;
     /// Translate a compact profile into regular MBUS records.
     internal virtual void Expand(MbusRecordCompactProfileWithRegisters compact, string manufacturer,
-      MbusDataDirections direction, int block, MbusDecoder extractMbusRecord, MbusRecordList recordList)
+      MbusDataDirections direction, int block, MbusDecoder decoder, MbusRecordList recordList)
     {
       _compact = compact;
       _manufacturer = manufacturer;
       _direction = direction;
       _block = block;
-      _extractMbusRecord = extractMbusRecord;
+      _decoder = decoder;
       _recordList = recordList;
       // Base records are searched before expansion starts so appended expanded records cannot be
       // mistaken for them.
@@ -50,7 +50,7 @@ namespace Cynovan.Mbus
         // Re-decoding the raw base date gives a fresh record, so the base record in the list is
         // left unchanged.
         byte[] recordData = _baseTime.Raw;
-        time = _extractMbusRecord.ExtractMbusRecord(
+        time = _decoder.ExtractMbusRecord(
           ref recordData, _manufacturer, _direction, _block) as MbusRecordDate;
         time.Storage = time.Storage + index + 1;
         if (_baseValue == null)
@@ -73,7 +73,7 @@ namespace Cynovan.Mbus
         MbusRecord.EncodeDibField(_compact.Subunit, _compact.Tariff, storage, _compact.Func, (byte)(_compact.Data[0] & 0x0F)),
         _compact.VibOfValue,
         Utils.ByteArray.Copy(_compact.Data, 2 + (int)(_compact.ValueSize * index), (int)_compact.ValueSize));
-      return _extractMbusRecord.ExtractMbusRecord(ref recordData, _manufacturer, _direction, _block);
+      return _decoder.ExtractMbusRecord(ref recordData, _manufacturer, _direction, _block);
     }
     protected virtual DateTime IncrementTime(DateTime t, int intervalNumber)
     {

@@ -59,9 +59,9 @@ namespace Cynovan.Mbus {
 
 			byte[] result = new byte[size];
 			Buffer.BlockCopy(userData, 0, result, 0, result.Length);
-			byte[] temp = new byte[userData.Length - size];
-			Buffer.BlockCopy(userData, size, temp, 0, temp.Length);
-			userData = temp;
+			byte[] remainder = new byte[userData.Length - size];
+			Buffer.BlockCopy(userData, size, remainder, 0, remainder.Length);
+			userData = remainder;
 
 			return result;
 		}
@@ -82,7 +82,7 @@ namespace Cynovan.Mbus {
 
 		// Extract data depending on DIF and LVAR.
 		private static byte[] ExtractData(ref byte[] userData, byte[] dib, byte[] lvar, out MbusRecordCoding coding) {
-			DataCodingAndSize temp;
+			DataCodingAndSize codingAndSize;
 
 			if (dib.Length >= 1) {
 				if (lvar.Length > 0) {
@@ -90,35 +90,35 @@ namespace Cynovan.Mbus {
 					// negative BCD, 0xE0-0xEF binary, 0xF8 an 8-byte real. Any other value throws.
 					// Note that the BCD sizes are byte counts taken directly from the offset.
 					if (lvar[0] >= 0x00 && lvar[0] <= 0xBF) {
-						temp.Coding = MbusRecordCoding.String;
-						temp.Size = lvar[0];
+						codingAndSize.Coding = MbusRecordCoding.String;
+						codingAndSize.Size = lvar[0];
 					} else if (lvar[0] >= 0xC0 && lvar[0] <= 0xC9) {
-						temp.Coding = MbusRecordCoding.Bcd;
-						temp.Size = Convert.ToByte(lvar[0] - 0xC0);
+						codingAndSize.Coding = MbusRecordCoding.Bcd;
+						codingAndSize.Size = Convert.ToByte(lvar[0] - 0xC0);
 					} else if (lvar[0] >= 0xD0 && lvar[0] <= 0xD9) {
-						temp.Coding = MbusRecordCoding.NegativeBcd;
-						temp.Size = Convert.ToByte(lvar[0] - 0xD0);
+						codingAndSize.Coding = MbusRecordCoding.NegativeBcd;
+						codingAndSize.Size = Convert.ToByte(lvar[0] - 0xD0);
 					} else if (lvar[0] >= 0xE0 && lvar[0] <= 0xEF) {
-						temp.Coding = MbusRecordCoding.IntBin;
-						temp.Size = Convert.ToByte(lvar[0] - 0xE0);
+						codingAndSize.Coding = MbusRecordCoding.IntBin;
+						codingAndSize.Size = Convert.ToByte(lvar[0] - 0xE0);
 					} else if (lvar[0] == 0xF8) {
-						temp.Coding = MbusRecordCoding.Real;
-						temp.Size = 8;
+						codingAndSize.Coding = MbusRecordCoding.Real;
+						codingAndSize.Size = 8;
 					} else {
 						throw new MbusDecoderException(String.Format(MbusRes.UnknownLVarCoding, lvar[0]));
 					}
 				} else {
 					// LVAR is present only for DIF 0x0D, so every other DIF takes its size from
 					// the table.
-					temp = DifToDataInfo[dib[0] & 0x0F];
+					codingAndSize = DifToDataInfo[dib[0] & 0x0F];
 				}
 			} else {
-				temp.Coding = MbusRecordCoding.NoData;
-				temp.Size = 0;
+				codingAndSize.Coding = MbusRecordCoding.NoData;
+				codingAndSize.Size = 0;
 			}
 
-			coding = temp.Coding;
-			return Extract(ref userData, temp.Size, MbusRes.MissingDataForDataRecord);
+			coding = codingAndSize.Coding;
+			return Extract(ref userData, codingAndSize.Size, MbusRes.MissingDataForDataRecord);
 		}
 
 		// Extract encrypted MBUS data byte array.

@@ -120,10 +120,8 @@ namespace Cynovan.Mbus
 			}
 			catch (MbusDecoderException ex)
 			{
-				string errorMsg = String.Format(MbusRes.MbusDecoderError, ex.Message, userData.Length - buffer.Length,
-					BitConverter.ToString(userData));
-
-				throw new MbusDecoderException(errorMsg, ex);
+				throw new MbusDecoderException(String.Format(MbusRes.MbusDecoderError, ex.Message, userData.Length - buffer.Length,
+					BitConverter.ToString(userData)), ex);
 			}
 		}
 

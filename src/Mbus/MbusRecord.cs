@@ -219,8 +219,7 @@ namespace Cynovan.Mbus
 		{
 			var result = GetIntBinAsFloat();
 			var decimals = Convert.ToInt32(Math.Round(-Math.Log10(Multiplier)));
-			var fixedFormat = "F" + Math.Max(decimals, 0);
-			return result.ToString(fixedFormat, NumberFormatInfo.InvariantInfo);
+			return result.ToString("F" + Math.Max(decimals, 0), NumberFormatInfo.InvariantInfo);
 		}
 
 		protected virtual double GetNegativeBcdAsFloat()

@@ -148,7 +148,7 @@ namespace Cynovan.Mbus
 		{
 			string date = string.Empty;
 			string time = string.Empty;
-			string tmpPeriod = string.Empty;
+			string period = string.Empty;
 
 			// The date part is written if any one of day, month or year is available. The missing
 			// parts fall back to 2000, 01 and 01.
@@ -191,7 +191,7 @@ namespace Cynovan.Mbus
 				int tmp;
 				if (GetItem((MbusDateItem)i, out tmp) == MbusDateItemAttribute.EveryPeriod)
 				{
-					tmpPeriod = IsoTimePeriodName[i];
+					period = IsoTimePeriodName[i];
 				}
 			}
 
@@ -205,9 +205,9 @@ namespace Cynovan.Mbus
 				s = date + time;
 			}
 			// A wildcard turns the timestamp into an ISO repeating interval, "R/start/period".
-			if (!string.IsNullOrEmpty(tmpPeriod))
+			if (!string.IsNullOrEmpty(period))
 			{
-				s = "R/" + s + tmpPeriod;
+				s = "R/" + s + period;
 			}
 
 			return s;

@@ -76,24 +76,24 @@ namespace Cynovan.Mbus
 		/// </summary>
 		protected override MbusDateItemAttribute GetDay(out int day)
 		{
-			MbusDateItemAttribute value = base.GetDay(out day);
+			MbusDateItemAttribute attribute = base.GetDay(out day);
 			if (_day == 0)
 			{
 				day = _day;
-				value = MbusDateItemAttribute.NotSpecified;
+				attribute = MbusDateItemAttribute.NotSpecified;
 			}
-			return value;
+			return attribute;
 		}
 
 		protected override MbusDateItemAttribute GetMonth(out int month)
 		{
-			MbusDateItemAttribute value = base.GetMonth(out month);
+			MbusDateItemAttribute attribute = base.GetMonth(out month);
 			if (_month == 0)
 			{
 				month = _month;
-				value = MbusDateItemAttribute.NotSpecified;
+				attribute = MbusDateItemAttribute.NotSpecified;
 			}
-			return value;
+			return attribute;
 		}
 
 		/// <summary>
@@ -102,13 +102,13 @@ namespace Cynovan.Mbus
 		/// </summary>
 		protected override MbusDateItemAttribute GetYear(out int year)
 		{
-			MbusDateItemAttribute value = base.GetYear(out year);
+			MbusDateItemAttribute attribute = base.GetYear(out year);
 			if (_year == 0x007F)
 			{
 				year = _year;
-				value = MbusDateItemAttribute.NotSpecified;
+				attribute = MbusDateItemAttribute.NotSpecified;
 			}
-			return value;
+			return attribute;
 		}
 	}
 }

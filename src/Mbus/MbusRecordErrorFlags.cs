@@ -52,10 +52,10 @@ namespace Cynovan.Mbus
 			// are listed bit by bit straight from the data.
 			long flags = Convert.ToInt64(this.AsFloat);
 			XmlElement value = (XmlElement)element.SelectSingleNode("Value");
-			int length = Data.Length * 2;
+			int hexDigits = Data.Length * 2;
 			// The hex string is padded to two digits per data byte. For 2 bytes the format is
 			// "X4".
-			value.SetAttribute("HexValue", flags.ToString("X" + length.ToString()));
+			value.SetAttribute("HexValue", flags.ToString("X" + hexDigits.ToString()));
 			value.SetAttribute("BinValue", Convert.ToString(flags, 2).PadLeft(8 * Data.Length, '0'));
 			value.SetAttribute("Tamper", (flags & 1).ToString());
 			value.SetAttribute("BatteryLow", ((flags>>1) & 1).ToString());

@@ -45,8 +45,8 @@ namespace Cynovan.Mbus
 			// The hex width follows the data length, so leading zero bytes of the check code still
 			// show.
 			long checkCode = (long)this.AsFloat;
-			int length = Data.Length * 2;
-			value.SetAttribute("HexValue", checkCode.ToString("X" + length.ToString()));
+			int hexDigits = Data.Length * 2;
+			value.SetAttribute("HexValue", checkCode.ToString("X" + hexDigits.ToString()));
 			return element;
 		}
 	}

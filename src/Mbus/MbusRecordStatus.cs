@@ -19,9 +19,9 @@ namespace Cynovan.Mbus
 			// Requires at least one data byte; unlike Status, an empty field throws here.
 			byte status = Data[0];
 
-			XmlElement record = base.SaveToXml(parent);
+			XmlElement element = base.SaveToXml(parent);
 
-			XmlElement value = (XmlElement)record.SelectSingleNode("Value");
+			XmlElement value = (XmlElement)element.SelectSingleNode("Value");
 
 			value.SetAttribute("HexValue", status.ToString("X2"));
 			value.SetAttribute("BinValue", Convert.ToString(status, 2).PadLeft(8, '0'));
@@ -34,7 +34,7 @@ namespace Cynovan.Mbus
 			value.SetAttribute("Specific2", ((status >> 6) & 0x01).ToString());
 			value.SetAttribute("Specific3", ((status >> 7) & 0x01).ToString());
 
-			return record;
+			return element;
 		}
 	}
 }

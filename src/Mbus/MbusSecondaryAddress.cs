@@ -62,7 +62,7 @@ namespace Cynovan.Mbus
 			idNumber.CopyTo(Math.Max(idNumber.Length - 8, 0), id, Math.Max(8 - idNumber.Length, 0), Math.Min(idNumber.Length, 8));
 			UInt32 binaryCoded = 0;
 			for (int i = 0; i < id.Length; i++)
-				if (id[i] >= '0' && id[i] <= '9') binaryCoded = (binaryCoded << 4) + (uint)id[i] - 0x30;
+				if (id[i] >= '0' && id[i] <= '9') binaryCoded = (binaryCoded << 4) + id[i] - 0x30;
 				else if (id[i] == '?') binaryCoded = (binaryCoded << 4) + 0x0F;
 				else throw new FormatException(String.Format(MbusRes.InvalidIdNumber, idNumber));
 			return MbusConverter.UInt32ToIntBin(binaryCoded);

@@ -150,10 +150,10 @@ namespace Cynovan.Mbus {
 
                 // The tick difference can be zero or negative when Write blocked long enough; no
                 // sleep happens then.
-                int shouldEndTick = startTick + ByteDuration(count) - Environment.TickCount;
+                int remainingMs = startTick + ByteDuration(count) - Environment.TickCount;
 
-                if (shouldEndTick > 0) {
-                    System.Threading.Thread.Sleep(shouldEndTick);
+                if (remainingMs > 0) {
+                    System.Threading.Thread.Sleep(remainingMs);
                 }
             }
 
