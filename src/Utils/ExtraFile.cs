@@ -18,19 +18,19 @@ namespace Cynovan.Utils
       string basePath = string.Concat(Path.GetDirectoryName(filePath), Path.DirectorySeparatorChar,
         Path.GetFileNameWithoutExtension(filePath), "_");
       // The oldest slot is deleted first so each Move below lands on a free name.
-      string newerPath = basePath + backupMax.ToString(numberFormat) + backupExtension;
-      if (File.Exists(newerPath))
-        File.Delete(newerPath);
+      string destinationPath = basePath + backupMax.ToString(numberFormat) + backupExtension;
+      if (File.Exists(destinationPath))
+        File.Delete(destinationPath);
       while (backupMax > 1)
       {
         --backupMax;
-        string olderPath = basePath + backupMax.ToString(numberFormat) + backupExtension;
-        if (File.Exists(olderPath))
-          File.Move(olderPath, newerPath);
-        newerPath = olderPath;
+        string sourcePath = basePath + backupMax.ToString(numberFormat) + backupExtension;
+        if (File.Exists(sourcePath))
+          File.Move(sourcePath, destinationPath);
+        destinationPath = sourcePath;
       }
       // The current file always becomes backup number 1.
-      File.Move(filePath, newerPath);
+      File.Move(filePath, destinationPath);
     }
   }
 }

@@ -8,8 +8,7 @@ namespace Cynovan.Utils.Gui
     static TextBox GetSourceControl(MenuItem item)
     {
       // The menu item must belong directly to a ContextMenu whose source control is a TextBox.
-      ContextMenu menu = item.Parent as ContextMenu;
-      return menu.SourceControl as TextBox;
+      return (item.Parent as ContextMenu).SourceControl as TextBox;
     }
     public static void Cut(MenuItem item)
     {
@@ -20,8 +19,7 @@ namespace Cynovan.Utils.Gui
     }
     public static void Copy(MenuItem item)
     {
-      TextBox textBox = GetSourceControl(item);
-      Clipboard.SetDataObject(textBox.SelectedText);
+      Clipboard.SetDataObject(GetSourceControl(item).SelectedText);
     }
     public static void Paste(MenuItem item)
     {
@@ -33,13 +31,11 @@ namespace Cynovan.Utils.Gui
     }
     public static void Clear(MenuItem item)
     {
-      TextBox textBox = GetSourceControl(item);
-      textBox.SelectedText = string.Empty;
+      GetSourceControl(item).SelectedText = string.Empty;
     }
     public static void SelectAll(MenuItem item)
     {
-      TextBox textBox = GetSourceControl(item);
-      textBox.SelectAll();
+      GetSourceControl(item).SelectAll();
     }
     /// <summary>
     /// Any menu item passed as null is skipped; cut, copy and delete need a selection, select all
