@@ -59,7 +59,7 @@ namespace F_Tool__DE
             {
                 agent._browser = this.webBrowser1;
 
-                bool createTask = true;
+                bool runTasks = true;
 
                 // The agent name is inserted straight into the XPath, so a name containing a quote
                 // makes the query fail.
@@ -70,19 +70,19 @@ namespace F_Tool__DE
                     // but still goes through display and saving.
                     task = _road.Document.CreateDocumentFragment();
                     if (agent.CreateTask(task as XmlDocumentFragment) <= 0)
-                        createTask = false;
+                        runTasks = false;
                 }
                 else
                 {
                     if (!agent.EditTask(task as XmlElement))
-                        createTask = false;
+                        runTasks = false;
                 }
 
                 // descendant-or-self covers both cases: a single existing Task element, or a
                 // fragment holding several new Task elements.
                 XmlNodeList tasks = task.SelectNodes("descendant-or-self::Task");
 
-                if (createTask)
+                if (runTasks)
                 {
                     foreach (XmlElement child in tasks)
                     {
