@@ -219,17 +219,17 @@ namespace Cynovan.Obmetra.Agent
 		/// </summary>
 		private void _initialValue1_Validating(object sender, CancelEventArgs e)
 		{
-			TextBox t = sender as TextBox;
+			TextBox textBox = sender as TextBox;
 			// The upper limit is resolution × 99999999; for 0.01 m³ that is 999999.99. When no
 			// unit is chosen, the range check is told to pass the empty field.
-			Cynovan.Utils.Gui.Validate.WarnIfOutOfRange(t, 0, InitialValueResolution[_unit1.SelectedIndex]*99999999, _initialValue1Label.Text, _unit1.SelectedIndex == 0, e);
+			Cynovan.Utils.Gui.Validate.WarnIfOutOfRange(textBox, 0, InitialValueResolution[_unit1.SelectedIndex]*99999999, _initialValue1Label.Text, _unit1.SelectedIndex == 0, e);
 			if ((!e.Cancel) && (_unit1.SelectedIndex != 0))
 			{
-				double d = Double.Parse(t.Text);
+				double value = Double.Parse(textBox.Text);
 				// Rounds half up to the unit's resolution. For resolution 0.01 and input 12.345:
 				// floor(1234.5 + 0.5) × 0.01 = 12.35, shown as "12.35" with F2.
-				d = Math.Floor(d/InitialValueResolution[_unit1.SelectedIndex] + 0.5)*InitialValueResolution[_unit1.SelectedIndex];
-				t.Text = d.ToString(InitialValueFormat[_unit1.SelectedIndex]);
+				value = Math.Floor(value/InitialValueResolution[_unit1.SelectedIndex] + 0.5)*InitialValueResolution[_unit1.SelectedIndex];
+				textBox.Text = value.ToString(InitialValueFormat[_unit1.SelectedIndex]);
 			}
 		}
 
@@ -238,9 +238,9 @@ namespace Cynovan.Obmetra.Agent
 			Cynovan.Utils.Gui.Validate.WarnIfOutOfRange(_initialValue2, 0, InitialValueResolution[_unit2.SelectedIndex]*99999999, _initialValue2Label.Text, _unit2.SelectedIndex == 0, e);
 			if ((!e.Cancel) && (_unit2.SelectedIndex != 0))
 			{
-				double d = Double.Parse(_initialValue2.Text);
-				d = Math.Floor(d/InitialValueResolution[_unit2.SelectedIndex] + 0.5)*InitialValueResolution[_unit2.SelectedIndex];
-				_initialValue2.Text = d.ToString(InitialValueFormat[_unit2.SelectedIndex]);
+				double value = Double.Parse(_initialValue2.Text);
+				value = Math.Floor(value/InitialValueResolution[_unit2.SelectedIndex] + 0.5)*InitialValueResolution[_unit2.SelectedIndex];
+				_initialValue2.Text = value.ToString(InitialValueFormat[_unit2.SelectedIndex]);
 			}
 		}
 
@@ -485,10 +485,10 @@ namespace Cynovan.Obmetra.Agent
 		private void UpdateFraud2Config()
 		{
 			bool wasEnabled = _fraud2.Enabled;
-			bool flowReversalAndCounter2 = ((_flowReversal.SelectedIndex == 1) && (_counter2.SelectedIndex == 2));
-			_fraud2.Enabled = flowReversalAndCounter2;
-			_fraud2Label.Enabled = flowReversalAndCounter2;
-			if (flowReversalAndCounter2)
+			bool flowReversalOffAndCounter2On = ((_flowReversal.SelectedIndex == 1) && (_counter2.SelectedIndex == 2));
+			_fraud2.Enabled = flowReversalOffAndCounter2On;
+			_fraud2Label.Enabled = flowReversalOffAndCounter2On;
+			if (flowReversalOffAndCounter2On)
 			{
 				if (wasEnabled) return;
 				_fraud2.SelectedIndex = 0;

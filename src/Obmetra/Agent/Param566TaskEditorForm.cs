@@ -594,8 +594,7 @@ namespace Cynovan.Obmetra.Agent
 
         private void _startCountingDate_SelectedIndexChanged(object sender, EventArgs e)
         {
-            Boolean enable = _startCountingDate.SelectedIndex == 2;
-            _startDate.Enabled = enable;
+            _startDate.Enabled = _startCountingDate.SelectedIndex == 2;
         }
 
         private void _displayCost_SelectedIndexChanged(object sender, EventArgs e)
