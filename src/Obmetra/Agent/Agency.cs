@@ -177,10 +177,10 @@ namespace Cynovan.Obmetra.Agent {
             // failed.
             XmlElement task = null;
             Agent agent = null;
-            TasksProgressForm tpf = new TasksProgressForm();
+            TasksProgressForm progressForm = new TasksProgressForm();
 
-            tpf.Clear();
-            tpf.Total = taskList.Count;
+            progressForm.Clear();
+            progressForm.Total = taskList.Count;
 
             /*
              * we have to cache the owner so that we can pass it to the message box 
@@ -193,7 +193,7 @@ namespace Cynovan.Obmetra.Agent {
              * that are being performed; this is important because the user might consider
              * moving the meters away from the radio before the procedure is finished
              */
-            tpf.Show(_owner);
+            progressForm.Show(_owner);
 
             /*
              * serial Communications port
@@ -204,7 +204,7 @@ namespace Cynovan.Obmetra.Agent {
              * we want to monitor any changes in radio status from the 636 modem
              */
             modem.RadioStateChanged +=
-                new RadioStateChangedEventHandler(tpf.Modem636_RadioStateChanged);
+                new RadioStateChangedEventHandler(progressForm.Modem636_RadioStateChanged);
 
             try {
                 /*
@@ -218,10 +218,10 @@ namespace Cynovan.Obmetra.Agent {
                 for (int taskIndex = 0; taskIndex < taskList.Count; ++taskIndex) {
                     task = (XmlElement) taskList.Item(taskIndex);
 
-                    tpf.Text1 = task.GetAttribute("Caption");
+                    progressForm.Text1 = task.GetAttribute("Caption");
                     // A task without Param/RadioAddr throws here and ends the whole run through
                     // the catch below.
-                    tpf.Text2 = task.SelectSingleNode("Param/RadioAddr").InnerText;
+                    progressForm.Text2 = task.SelectSingleNode("Param/RadioAddr").InnerText;
 
                     agent = _agentList.Find(task.GetAttribute("Agent"));
 
@@ -245,15 +245,15 @@ namespace Cynovan.Obmetra.Agent {
                              */
                             SystemSounds.Beep.Play();
 
-                            tpf.Done = tpf.Done + 1;
+                            progressForm.Done = progressForm.Done + 1;
                         } else {
                             /*
                              * beep
                              */
                             SystemSounds.Exclamation.Play();
 
-                            tpf.Done = tpf.Done + 1;
-                            tpf.Error = tpf.Error + 1;
+                            progressForm.Done = progressForm.Done + 1;
+                            progressForm.Error = progressForm.Error + 1;
                         }
                     } else {
                         Trace.WriteLine(
@@ -263,7 +263,7 @@ namespace Cynovan.Obmetra.Agent {
 
                     // Abort is checked only between tasks; the current task always runs to its
                     // end.
-                    if (tpf.AbortRequested) {
+                    if (progressForm.AbortRequested) {
                         break;
                     }
                 }
@@ -281,11 +281,11 @@ namespace Cynovan.Obmetra.Agent {
                  * progress form until the application exits
                  */
                 modem.RadioStateChanged -=
-                    new RadioStateChangedEventHandler(tpf.Modem636_RadioStateChanged);
+                    new RadioStateChangedEventHandler(progressForm.Modem636_RadioStateChanged);
             }
 
-            tpf.Hide();
-            tpf.Dispose();
+            progressForm.Hide();
+            progressForm.Dispose();
         }
 
         /// <summary>Identifies the correct agent for a task, and then causes that agent

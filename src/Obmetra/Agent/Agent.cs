@@ -118,9 +118,7 @@ namespace Cynovan.Obmetra.Agent
                 xslStylesheet = xslStylesheet.Replace(Agency.DefaultPathForXsl, Agency.CurrentPathForXsl);
             }
 
-            string html = Cynovan.Utils.ExtraXml.XslTransformation(task.OuterXml, xslStylesheet);
-
-            _browser.DocumentText = html;
+            _browser.DocumentText = Cynovan.Utils.ExtraXml.XslTransformation(task.OuterXml, xslStylesheet);
         }
 
         /// <summary>

@@ -58,9 +58,9 @@ namespace Cynovan.Obmetra.Agent
             {
                 uint radioDebugValue = (uint)record.AsFloat;
                 XmlElement data = ExtraXml.GetElementOrCreate(task, "Data");
-                XmlElement radioStatus = ExtraXml.GetElementOrCreate(data, "RadioDebug");
-                radioStatus.InnerText = radioDebugValue.ToString();
-                radioStatus.SetAttribute("HexValue", radioDebugValue.ToString("X4"));
+                XmlElement radioDebug = ExtraXml.GetElementOrCreate(data, "RadioDebug");
+                radioDebug.InnerText = radioDebugValue.ToString();
+                radioDebug.SetAttribute("HexValue", radioDebugValue.ToString("X4"));
             }
         }
 

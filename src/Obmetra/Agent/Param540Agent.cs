@@ -42,7 +42,7 @@ namespace Cynovan.Obmetra.Agent {
 					
 					uint id;
 					string medium, unit;
-					double pulse, initialValue;
+					double pulseFactor, initialValue;
 					string info;
 
 					// Read input parameters from XML node
@@ -71,11 +71,11 @@ namespace Cynovan.Obmetra.Agent {
 
 					// Non-short-circuit & so both values are read; the block is written only when
 					// both exist.
-					bool pulseDefined = param.TryGetDouble("PulseFactor", out pulse) & param.TryGetDouble("InitialValue", out initialValue);
+					bool pulseDefined = param.TryGetDouble("PulseFactor", out pulseFactor) & param.TryGetDouble("InitialValue", out initialValue);
 					if (pulseDefined) {
 						// The initial value is stored as a pulse count, e.g. 12.5 with factor 0.5
 						// gives 25; a zero factor gives infinity or NaN, which are sent as 0.
-						initialValue = Math.Round(Math.Abs((initialValue / pulse)));
+						initialValue = Math.Round(Math.Abs((initialValue / pulseFactor)));
 						UInt32 uInitialValue;
 						if (Double.IsNaN(initialValue) || Double.IsInfinity(initialValue))
 							uInitialValue = UInt32.MinValue;
@@ -84,7 +84,7 @@ namespace Cynovan.Obmetra.Agent {
 						data = ByteArray.Concat( // Pulse factor, channel 4 at 0x46
 							data,
 							new byte[] { 0x05, 0x0C, (byte) (0x46 + (0x04 - channel) * 50), 0x40 },
-							ByteArray.GetBytes(Math.Abs(pulse), true),
+							ByteArray.GetBytes(Math.Abs(pulseFactor), true),
 							ByteArray.GetBytes(uInitialValue, true)
 						);
 					}

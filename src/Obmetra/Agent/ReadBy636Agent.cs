@@ -14,8 +14,7 @@ namespace Cynovan.Obmetra.Agent {
 			Device.Zone = modem.Zone;
 			try {
 
-				DeviceEntry636 entry = LoadDeviceEntryFromXml(task);
-				modem.AddDeviceEntry(entry);
+				modem.AddDeviceEntry(LoadDeviceEntryFromXml(task));
 
 				// On failure, results and radio debug are written but Data keeps its earlier
 				// contents.

@@ -59,8 +59,7 @@ namespace Cynovan.Obmetra.Road {
         /// creating a new road map.
         /// </summary>
         public void Load() {
-            StringReader reader = new StringReader(Properties.Resources.NewRoad);
-            Load(reader);
+            Load(new StringReader(Properties.Resources.NewRoad));
         }
 
         /// <summary>
