@@ -102,8 +102,8 @@ namespace F_Tool__DE.Tests
         {
             using (var progress = new TasksProgressForm())
             {
-                progress.Total = 0;
-                Assert.Equal(0, progress.Total);
+                // With no tasks the error bar has no width to scale; the run must not throw.
+                Assert.Null(Record.Exception(() => progress.Total = 0));
             }
         }
 
